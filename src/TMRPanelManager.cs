@@ -1,0 +1,151 @@
+using EasyMobile;
+using UnityEngine;
+
+public class TMRPanelManager : MonoBehaviour
+{
+
+    public GameObject TMRPanel, MenuPanel, PlayerSelectionPanel, AuctionPanel, Club_HousePanel, Chance_RepeatMovesPanel, Chance_RollAgainPanel, JailPanel, RestHousePanel, IncomTaxPanel, RentPanel, CityPanel, CityPAnelForComputer, player_money_less_display_panel, MortgagePanel, RedeemPanel, TradePanel;
+    public GameObject Player1,Player2,Player3,Player4; 
+    public GameObject stop1,stop2,stop3,stop4;
+    public UnityEngine.UI.Text player1Price, player2Price, player3Price, player4Price;
+    public string[] tagName;
+    public int[] cityNo;
+    private bool give_up = false;
+    public AudioSource button_Clickedsound;
+    public AudioClip button_clicked_clip;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        if (give_up)
+        {
+            reset();
+            give_up = false;
+            player1Price.text = "$" + PlayerPrefs.GetInt("PlayerMoney");
+            player2Price.text = "$" + PlayerPrefs.GetInt("Player2Money");
+            player3Price.text = "$" + PlayerPrefs.GetInt("Player3Money");
+            player4Price.text = "$" + PlayerPrefs.GetInt("Player4Money");
+            TMRPanel.SetActive(false);
+        }
+    }
+    public void buttonClickedSound(){
+        button_Clickedsound.PlayOneShot(button_clicked_clip);
+    }
+    public void TradeBtn()
+    {
+        TradePanel.SetActive(true);
+
+    }
+
+    public void MortgageBtn()
+    {
+        MortgagePanel.SetActive(true);
+
+    }
+
+    public void RedeemBtn()
+    {
+        RedeemPanel.SetActive(true);
+
+    }
+
+    public void DoneBtn()
+    {
+        AdManager.ShowInterstitialAd();
+        TMRPanel.SetActive(false);
+        GlobalValue.afterTMRPanel = true;
+    }
+
+    public void giveUpBtn(){
+        give_up = true;
+        reset();
+
+        CityPAnelForComputer.SetActive(false);
+        CityPanel.SetActive(false);
+        RentPanel.SetActive(false);
+        IncomTaxPanel.SetActive(false);
+        Club_HousePanel.SetActive(false);
+        Chance_RepeatMovesPanel.SetActive(false);
+        Chance_RollAgainPanel.SetActive(false);
+        JailPanel.SetActive(false);
+        RestHousePanel.SetActive(false);
+        AuctionPanel.SetActive(false);
+        TradePanel.SetActive(false);
+        MortgagePanel.SetActive(false);
+        RedeemPanel.SetActive(false);
+        TMRPanel.SetActive(false);
+        player_money_less_display_panel.SetActive(false);
+        PlayerSelectionPanel.SetActive(true);
+        MenuPanel.SetActive(true);
+    }
+
+    void reset()
+    {
+        for (int i = 0; i < 4; i++){
+            for (int j = 0; j < 26; j++){         
+                Destroy(GameObject.FindGameObjectWithTag(tagName[i] + cityNo[j]));         
+            }
+        }  
+        Destroy(GameObject.FindGameObjectWithTag("dice(Clone)"));
+        stop1.SetActive(false);
+        stop2.SetActive(false);
+        stop3.SetActive(false);
+        stop4.SetActive(false);
+
+        PlayerPrefs.SetInt("PlayerMoney", 12000);
+        PlayerPrefs.SetInt("Player2Money", 12000);
+        PlayerPrefs.SetInt("Player3Money", 12000);
+        PlayerPrefs.SetInt("Player4Money", 12000);
+
+        GlobalValue.PlayerMoveNo = 0;
+        GlobalValue.CompPlayer2No = 0;
+        GlobalValue.CompPlayer3No = 0;
+        GlobalValue.CompPlayer4No = 0;
+
+        Player1.transform.position = GlobalValue.p1_startPos;
+        Player2.transform.position = GlobalValue.p2_startPos;
+        Player3.transform.position = GlobalValue.p3_startPos;
+        Player4.transform.position = GlobalValue.p4_startPos;
+
+        GlobalValue.PlayerDice = true;
+        GlobalValue.Player2Turn = false;
+        GlobalValue.Player3Turn = false;
+        GlobalValue.Player3Turn = false;
+        GlobalValue.stop = true;
+        GlobalValue.enemyTurn = true;
+
+        for(int i = 0;i<36;i++){
+            GlobalValue.city[i] = false;
+            GlobalValue.Player1City[i] = false;
+            GlobalValue.mortCity[i] = false;
+
+            GlobalValue.Player2City[i] = false;
+            GlobalValue.player2Mort_city[i] = false;
+
+            GlobalValue.Player3City[i] = false;
+            GlobalValue.player3Mort_city[i] = false;
+
+            GlobalValue.Player4City[i] = false;
+            GlobalValue.player4Mort_city[i] = false;
+        }
+
+        GlobalValue.auction_no = 0;
+        GlobalValue.afterAuctionPanel = false;
+        GlobalValue.afterTMRPanel = false;
+        GlobalValue.total = 0;
+
+        GlobalValue.imgno2 = 0;
+        GlobalValue.imgno3 = 0;
+        GlobalValue.imgno4 = 0;
+        GlobalValue.homeno2 = 0;
+        GlobalValue.homeno3 = 0;
+        GlobalValue.homeno4 = 0;
+
+    }
+}
