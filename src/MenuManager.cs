@@ -140,6 +140,7 @@ public class MenuManager : MonoBehaviour
         GlobalValue.Player4turn = false;
         GlobalValue.stop = true;
         GlobalValue.enemyTurn = true;
+        QuitScript.exit = false;
         for (int i = 0; i < 36; i++)
         {
             GlobalValue.city[i] = false;

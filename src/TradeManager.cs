@@ -89,6 +89,7 @@ public class TradeManager : MonoBehaviour {
                  OtherPlayerOffer.text = "Accept Your Offer";
                  money_sound.Play();
                  total_money_p1 = total_money_p1 - offer_price;
+                 PlayerPrefs.SetInt("PlayerMoney", total_money_p1);
                  floatingTxt.GetComponent<Text>().text ="+"+ offer_price.ToString();
                  GameObject canvasClone = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                  canvasClone.transform.SetParent(canvas.transform);
@@ -107,6 +108,7 @@ public class TradeManager : MonoBehaviour {
                  if(playerName == tagName[0]){
                     total_money_p2 = total_money_p2 + offer_price;
                     money2_txt.text = "$"+total_money_p2.ToString();
+                    PlayerPrefs.SetInt("Player2Money", total_money_p2);
 
                     GlobalValue.Player2City[original_city_no] = false;
                     if(GlobalValue.player2Mort_city[original_city_no]){
@@ -116,6 +118,7 @@ public class TradeManager : MonoBehaviour {
                  }else if(playerName == tagName[1]){
                      total_money_p3 = total_money_p3 + offer_price;
                     money3_txt.text = "$"+total_money_p3.ToString();
+                    PlayerPrefs.SetInt("Player3Money", total_money_p3);
 
                      GlobalValue.Player3City[original_city_no] = false;
                     if(GlobalValue.player3Mort_city[original_city_no]){
@@ -125,6 +128,7 @@ public class TradeManager : MonoBehaviour {
                  }else if(playerName == tagName[2]){
                      total_money_p4 = total_money_p4 + offer_price;
                     money4_txt.text = "$"+total_money_p4.ToString();
+                    PlayerPrefs.SetInt("Player4Money", total_money_p4);
 
                      GlobalValue.Player4City[original_city_no] = false;
                     if(GlobalValue.player4Mort_city[original_city_no]){

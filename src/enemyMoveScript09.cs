@@ -428,7 +428,7 @@ public class enemyMoveScript09 : MonoBehaviour
                 }
 
             }
-            if (stop2.activeSelf == true && stop3.activeSelf == true && stop4.activeSelf == true)
+            if (stop2.activeSelf == true && stop3.activeSelf == true && stop4.activeSelf == true && !win_losePanel.activeSelf)
             {
                 int tempwin = PlayerPrefs.GetInt("win");
                 tempwin++;

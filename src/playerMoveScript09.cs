@@ -126,7 +126,7 @@ public class playerMoveScript09 : MonoBehaviour
                             GlobalValue.total++;
                     }
                     Debug.Log("GlobalValue.total value :" + GlobalValue.total);
-                    if (GlobalValue.total == 0 && priceCheck < 0)
+                    if (GlobalValue.total == 0 && priceCheck < 0 && !win_losePanel.activeSelf)
                     {
                         /*Game over, we are out of money and we have sold all our properties
                           You lose**/
