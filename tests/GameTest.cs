@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -7,14 +8,22 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts scene 1 as the host builds it, with a fresh store and the scripts' statics as at start.
+// Each test starts scene 1 as the host builds it, with a fresh store and the scripts' statics as at start,
+// and plays through the host's commands.
 public abstract class GameTest
 {
     protected GameTest()
     {
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "propertytrading-test-prefs.txt");
         PlayerPrefs.DeleteAll();
-        typeof(GlobalValue).TypeInitializer.Invoke(null, null);
+        foreach (FieldInfo f in typeof(GlobalValue).GetFields(BindingFlags.Public | BindingFlags.Static))
+        {
+            if (f.FieldType == typeof(bool[]))
+                System.Array.Clear((bool[])f.GetValue(null));
+            else if (f.FieldType == typeof(int) || f.FieldType == typeof(bool))
+                f.SetValue(null, System.Activator.CreateInstance(f.FieldType));
+        }
+        GlobalValue.PlayerDice = GlobalValue.stop = GlobalValue.enemyTurn = true;
         QuitScript.exit = false;
         Application.quitRequested = false;
         Scenes.Register();
@@ -30,7 +39,17 @@ public abstract class GameTest
 
     protected static string Text(string name) => Named(name).GetComponent<Text>().text;
 
+    protected static Color ColorOf(string name) => Named(name).GetComponent<Image>().color;
+
+    protected static GameObject Home(string tag) => GameObject.FindGameObjectWithTag(tag);
+
     protected static int Money(int player) => PlayerPrefs.GetInt(player == 1 ? "PlayerMoney" : "Player" + player + "Money");
+
+    protected static void SetMoney(int player, int money) => PlayerPrefs.SetInt(player == 1 ? "PlayerMoney" : "Player" + player + "Money", money);
+
+    protected static TurnClass09 Turn(int player) => Named("Turn-basedSystem").GetComponent<turnSystemScript09>().playersGroup[player - 1];
+
+    protected static Vector3 Point(int square) => Named("point" + square).transform.position;
 
     // Chooses a character and starts a game against the computer.
     protected static void NewGame(int character = 1)
@@ -38,5 +57,38 @@ public abstract class GameTest
         Do("click Char" + character);
         Do("click Newgame");
         Do("click VsCom");
+    }
+
+    // Player 1 rolls and, from the square that the throw needs, lands on `square` (36: Go, passing it).
+    // No start may be jail or the rest house (9, 27), where the turn would be skipped before the walk.
+    protected static string Roll(int square)
+    {
+        string said = Do("click dice");
+        GlobalValue.PlayerMoveNo = square - GlobalValue.diceNo;
+        return said + Do("wait " + (GlobalValue.diceNo < 4 ? "2.5" : "3.5"));
+    }
+
+    protected static void WaitForTurn(int player)
+    {
+        for (int frame = 0; frame < 5000 && !Turn(player).isTurn; frame++)
+            Engine.Frame();
+        Assert.True(Turn(player).isTurn);
+        Engine.Frame();
+        Engine.output.Clear();
+    }
+
+    // On its next turn, the computer player's throw takes it to `square`, as Roll does; returns when it has landed.
+    protected static void ComputerTo(int player, int square)
+    {
+        WaitForTurn(player);
+        typeof(GlobalValue).GetField("CompPlayer" + player + "No").SetValue(null, square - GlobalValue.diceNo);
+        Do("wait 4.2");
+    }
+
+    // Computer players rich enough never to leave a city to the auction, so that rounds run on their own.
+    protected static void RichComputers()
+    {
+        for (int n = 2; n <= 4; n++)
+            SetMoney(n, 1000000);
     }
 }
