@@ -10,8 +10,7 @@ namespace EasyMobile
 
     public enum BannerAdPosition
     {
-        Top,
-        Bottom
+        Top
     }
 
     public enum BannerAdSize

@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static double clock;
+        static int frame;
 
         public static IEnumerable<GameObject> Objects => objects;
 
@@ -70,13 +71,11 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in live.Where(b => b.isActiveAndEnabled))
                 Send(b, "Update");
-            Resume(c => !c.endOfFrame && Time.frameCount >= c.frame && clock >= c.resumeAt - 1e-6);
+            Resume(c => !c.endOfFrame && frame >= c.frame && clock >= c.resumeAt - 1e-6);
             Resume(c => c.endOfFrame);
             Input.Clear();
-            Time.frameCount++;
-            Time.deltaTime = frameTime * Time.timeScale;
-            clock += Time.deltaTime;
-            Time.time = (float)clock;
+            frame++;
+            clock += frameTime * Time.timeScale;
         }
 
         static void Send(MonoBehaviour b, string message)
@@ -129,7 +128,7 @@ namespace UnityEngine
             }
             object wait = c.routine.Current;
             c.endOfFrame = wait is WaitForEndOfFrame;
-            c.frame = Time.frameCount + 1;
+            c.frame = frame + 1;
             c.resumeAt = wait is WaitForSeconds w ? clock + w.seconds : 0;
         }
 
@@ -173,8 +172,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time, deltaTime, timeScale = 1f;
-        public static int frameCount;
+        public static float timeScale = 1f;
     }
 
     public enum KeyCode

@@ -85,6 +85,19 @@ public abstract class GameTest
         Do("wait 4.2");
     }
 
+    // Computer player 2 buys square 23; its next turn starts with `money`.
+    protected static void Player2WithACityAndMoney(int money)
+    {
+        NewGame();
+        RichComputers();
+        Roll(16);
+        ComputerTo(2, 23);
+        WaitForTurn(1);
+        SetMoney(2, money);
+        Roll(16);
+        Do("wait 0.2");
+    }
+
     // Computer players rich enough never to leave a city to the auction, so that rounds run on their own.
     protected static void RichComputers()
     {

@@ -224,14 +224,7 @@ public class JobTests : GameTest
     [Fact]
     public void ComputerBankruptcy_MortgagesThenGoesOut()
     {
-        NewGame();
-        RichComputers();
-        Roll(16);
-        ComputerTo(2, 23);
-        WaitForTurn(1);
-        SetMoney(2, -2000);
-        Roll(16);
-        Do("wait 0.2");
+        Player2WithACityAndMoney(-2000);
         Assert.Equal(-2000 + 1250, Money(2));
         Assert.True(Shown("stop2"));
         Assert.Null(Home("player2home23"));

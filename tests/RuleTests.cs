@@ -236,14 +236,7 @@ public class RuleTests : GameTest
     [Fact]
     public void ComputerBelowZero_MortgagesAndStaysInWhenThatIsEnough()
     {
-        NewGame();
-        RichComputers();
-        Roll(16);
-        ComputerTo(2, 23);
-        WaitForTurn(1);
-        SetMoney(2, -500);
-        Roll(16);
-        Do("wait 0.2");
+        Player2WithACityAndMoney(-500);
         Assert.Equal(-500 + 1250, Money(2));
         Assert.Equal(Color.gray, Home("player2home23").GetComponent<SpriteRenderer>().color);
         Assert.False(Shown("stop2"));
