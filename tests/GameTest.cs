@@ -61,11 +61,14 @@ public abstract class GameTest
 
     // Player 1 rolls and, from the square that the throw needs, lands on `square` (36: Go, passing it).
     // No start may be jail or the rest house (9, 27), where the turn would be skipped before the walk.
-    protected static string Roll(int square)
+    // Returns the throw: once the turn has passed, GlobalValue.diceNo is the next player's.
+    protected static int Roll(int square)
     {
-        string said = Do("click dice");
-        GlobalValue.PlayerMoveNo = square - GlobalValue.diceNo;
-        return said + Do("wait " + (GlobalValue.diceNo < 4 ? "2.5" : "3.5"));
+        Do("click dice");
+        int dice = GlobalValue.diceNo;
+        GlobalValue.PlayerMoveNo = square - dice;
+        Do("wait " + (dice < 4 ? "2.5" : "3.5"));
+        return dice;
     }
 
     protected static void WaitForTurn(int player)
@@ -77,12 +80,14 @@ public abstract class GameTest
         Engine.output.Clear();
     }
 
-    // On its next turn, the computer player's throw takes it to `square`, as Roll does; returns when it has landed.
-    protected static void ComputerTo(int player, int square)
+    // On its next turn, the computer player's throw takes it to `square`, as Roll does; returns the throw once it has landed.
+    protected static int ComputerTo(int player, int square)
     {
         WaitForTurn(player);
-        typeof(GlobalValue).GetField("CompPlayer" + player + "No").SetValue(null, square - GlobalValue.diceNo);
+        int dice = GlobalValue.diceNo;
+        typeof(GlobalValue).GetField("CompPlayer" + player + "No").SetValue(null, square - dice);
         Do("wait 4.2");
+        return dice;
     }
 
     // Computer player 2 buys square 23; its next turn starts with `money`.

@@ -62,8 +62,7 @@ public class RuleTests : GameTest
     public void ChanceRepeat_WalksTheSameThrowAgain()
     {
         NewGame();
-        Roll(7);
-        int dice = GlobalValue.diceNo;
+        int dice = Roll(7);
         Assert.True(Shown("ChanceRepeatMovesPanel"));
         Do("wait 3.5");
         Assert.Equal(Point(7 + dice), Named("Player1").transform.position);
@@ -225,8 +224,7 @@ public class RuleTests : GameTest
     {
         NewGame();
         Roll(16);
-        ComputerTo(2, 7);
-        int dice = GlobalValue.diceNo;
+        int dice = ComputerTo(2, 7);
         Assert.True(Shown("ChanceRepeatMovesPanel"));
         Assert.Equal(7 + dice, GlobalValue.CompPlayer2No);
         Do("wait 3");
