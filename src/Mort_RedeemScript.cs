@@ -496,7 +496,7 @@ public class Mort_RedeemScript : MonoBehaviour
             money = PlayerPrefs.GetInt("PlayerMoney");
             for (int i = 0; i < 26; i++)
             {
-                if (city_no == points[i] && GlobalValue.mortCity[city_no] == true)
+                if (city_no == points[i] && GlobalValue.mortCity[city_no] == true && money > mortgageValue[i])
                 {
                     money_sound.Play();
                     if (money > mortgageValue[i])

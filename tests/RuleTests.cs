@@ -145,6 +145,25 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Redeem_WithoutMoneyAboveTheMortgageValueChangesNothing()
+    {
+        NewGame();
+        Roll(23);
+        Do("click Buy");
+        Do("click Mortgage");
+        Do("tap home23");
+        Do("click MortOk");
+        Do("click MortCancel");
+        SetMoney(1, 1250);
+        Do("click Redeem");
+        Do("tap home23");
+        Do("click RedeemOk");
+        Assert.Equal(1250, Money(1));
+        Assert.Equal(Color.gray, Home("home23").GetComponent<SpriteRenderer>().color);
+        Assert.True(GlobalValue.mortCity[23]);
+    }
+
+    [Fact]
     public void Trade_WithoutAChosenHomeIsRefused()
     {
         NewGame();
