@@ -105,9 +105,15 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        // As in Unity: StopCoroutine("name") stops the first coroutine of that name on the script, not every one.
+        internal static void StopCoroutine(MonoBehaviour owner, string name)
         {
-            coroutines.RemoveAll(c => c.owner == owner && (name == null || c.name == name));
+            coroutines.Remove(coroutines.Find(c => c.owner == owner && c.name == name));
+        }
+
+        internal static void StopCoroutines(Predicate<Coroutine> which)
+        {
+            coroutines.RemoveAll(which);
         }
 
         static void Step(Coroutine c)

@@ -87,7 +87,13 @@ namespace UnityEngine
 
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value) => active = value;
+        // As in Unity, hiding an object stops the coroutines of the scripts on it and below it for good.
+        public void SetActive(bool value)
+        {
+            active = value;
+            if (!value)
+                Engine.StopCoroutines(c => !c.owner.gameObject.activeInHierarchy);
+        }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
@@ -165,9 +171,9 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
 
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
+        public void StopCoroutine(string methodName) => Engine.StopCoroutine(this, methodName);
 
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
+        public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
     }
 
     public class Camera : Behaviour

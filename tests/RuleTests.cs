@@ -164,6 +164,27 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void AuctionOkTwiceWhenOut_EndsItOnceAndDoneEndsOnlyPlayer1sTurn()
+    {
+        // The first OK's wait() hides the auction panel, which stops the second's.
+        NewGame();
+        Roll(23);
+        Do("click Auction");
+        Do("click AuctionCancel");
+        Do("click AuctionOk");
+        Do("click AuctionOk");
+        Do("wait 0.3");
+        int winner = Enumerable.Range(2, 3).Single(n => Home("player" + n + "home23") != null);
+        int money = Money(winner);
+        Do("click Done");
+        Do("wait 0.5");
+        Assert.Single(Engine.Objects, o => o.tag == "player" + winner + "home23");
+        Assert.Equal(money, Money(winner));
+        Assert.False(Shown("TMRPanel"));
+        Assert.True(Turn(2).isTurn);
+    }
+
+    [Fact]
     public void Trade_WithoutAChosenHomeIsRefused()
     {
         NewGame();
@@ -248,6 +269,20 @@ public class RuleTests : GameTest
         Assert.Equal(7 + dice, GlobalValue.CompPlayer2No);
         Do("wait 3");
         Assert.Equal(Point(7 + dice), Named("Player2").transform.position);
+    }
+
+    [Fact]
+    public void ComputerInTheRestHouse_LeavesItWhenItsSkippedTurnsComeRoundFast()
+    {
+        // Player 1 in jail and Players 2 and 3 out: Player 4's two skips pass within the 2 s of its move.
+        NewGame();
+        SetMoney(2, -1);
+        SetMoney(3, -1);
+        Do("click dice");
+        GlobalValue.PlayerMoveNo = 9 - GlobalValue.diceNo;
+        ComputerTo(4, 27);
+        Do("wait 2");
+        Assert.InRange(GlobalValue.CompPlayer4No, 28, 33);
     }
 
     [Fact]
