@@ -52,8 +52,8 @@ public static class Program
             case "type" when target?.GetComponent<InputField>() != null:
                 target.GetComponent<InputField>().text = args.Length > 1 ? args[1] : "";
                 return null;
-            case "slide" when target?.GetComponent<Slider>() != null && args.Length > 1:
-                target.GetComponent<Slider>().value = float.Parse(args[1], CultureInfo.InvariantCulture);
+            case "slide" when target?.GetComponent<Slider>() != null && args.Length > 1 && float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value):
+                target.GetComponent<Slider>().value = value;
                 return null;
             case "tap" when args.Length > 0:
                 GameObject home = GameObject.FindGameObjectWithTag(args[0]);
@@ -64,8 +64,8 @@ public static class Program
             case "key" when args.Length > 0 && args[0] == "escape":
                 Input.Press(KeyCode.Escape);
                 return null;
-            case "wait" when args.Length > 0:
-                Engine.Run(float.Parse(args[0], CultureInfo.InvariantCulture));
+            case "wait" when args.Length > 0 && float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+                Engine.Run(seconds);
                 return null;
             case "show":
                 return null;

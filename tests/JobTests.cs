@@ -12,6 +12,7 @@ public class JobTests : GameTest
     {
         SceneManager.LoadScene(0);
         Assert.Contains("ad: banner shown", Do("show"));
+        Assert.StartsWith("commands:", Do("wait soon"));
         Do("wait 2.7");
         Assert.Null(GameObject.Find("Canvas"));
         Do("wait 0.3");
@@ -122,6 +123,7 @@ public class JobTests : GameTest
         Do("click Auction");
         Assert.True(Shown("AuctionPanel"));
         Assert.Equal("$2500", Text("totalPriceOfCity"));
+        Assert.StartsWith("commands:", Do("slide AuctionSlider lots"));
         Do("slide AuctionSlider 5000");
         for (int bid = 0; bid < 3; bid++)
             Do("click AuctionOk");
