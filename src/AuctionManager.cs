@@ -45,7 +45,8 @@ public class AuctionManager : MonoBehaviour
     }
     void Update()
     {
-        p1.sprite = faces[(PlayerPrefs.GetInt("CharacterNo")-1)];
+        if(PlayerPrefs.GetInt("CharacterNo") > 0)
+            p1.sprite = faces[(PlayerPrefs.GetInt("CharacterNo")-1)];
         p2.sprite = faces[GlobalValue.imgno2];
         p3.sprite = faces[GlobalValue.imgno3];
         p4.sprite = faces[GlobalValue.imgno4];
@@ -63,7 +64,6 @@ public class AuctionManager : MonoBehaviour
         {
             slider.minValue = max + 1;
             price1 = max + 1;
-            demo[0] = price1;
         }
         
         slider.maxValue = PlayerPrefs.GetInt("PlayerMoney");
@@ -86,27 +86,26 @@ public class AuctionManager : MonoBehaviour
                 {
                     slider.minValue = max + 1;
                     price1 = max + 1;
-                    demo[0] = price1;
                 }
                 
                 player1price.text = slider.value.ToString("f0");
                 if(player2 && !player2cut)
                 {
-                    if(max < PlayerPrefs.GetInt("Player2Money"))
+                    if(max < PlayerPrefs.GetInt("Player2Money") && max + 1 < cityPriceVal)
                     {
                         if(PlayerPrefs.GetInt("Player2Money") < 1000)
                         {
-                            price2 = Random.Range(max-1,1000);
+                            price2 = Random.Range(max+1,1000);
                             player2price.text = price2.ToString();
                         }
                         else
                         {
-                            price2 = Random.Range(max-1, cityPriceVal);
+                            price2 = Random.Range(max+1, cityPriceVal);
                             player2price.text = price2.ToString();
                         }
                         if(price2 > PlayerPrefs.GetInt("Player2Money"))
                         {
-                            price2 = Random.Range(max, PlayerPrefs.GetInt("Player2Money"));
+                            price2 = Random.Range(max+1, PlayerPrefs.GetInt("Player2Money"));
                             player2price.text = price2.ToString();
                             demo[1] = price2;
                             
@@ -182,21 +181,21 @@ public class AuctionManager : MonoBehaviour
                 
                     if(player3 && !player3cut)
                     {
-                        if(max < PlayerPrefs.GetInt("Player3Money"))
+                        if(max < PlayerPrefs.GetInt("Player3Money") && max + 1 < cityPriceVal)
                         {
                             if(PlayerPrefs.GetInt("Player3Money") < 1000)
                             {
-                                price3 = Random.Range(max-1,1000);
+                                price3 = Random.Range(max+1,1000);
                                 player3price.text = price3.ToString();
                             }
                             else
                             {
-                                price3 = Random.Range(max-1, cityPriceVal);
+                                price3 = Random.Range(max+1, cityPriceVal);
                                 player3price.text = price3.ToString();
                             }
                             if(price3 > PlayerPrefs.GetInt("Player3Money"))
                             {
-                                price3 = Random.Range(max, PlayerPrefs.GetInt("Player3Money"));
+                                price3 = Random.Range(max+1, PlayerPrefs.GetInt("Player3Money"));
                                 player3price.text = price3.ToString();
                                 demo[2] = price3;
                                 player3 = false;
@@ -272,21 +271,21 @@ public class AuctionManager : MonoBehaviour
 
                 if(player4 && !player4cut)
                     {
-                        if(max < PlayerPrefs.GetInt("Player4Money"))
+                        if(max < PlayerPrefs.GetInt("Player4Money") && max + 1 < cityPriceVal)
                         {
                             if(PlayerPrefs.GetInt("Player4Money") < 1000)
                             {
-                                price4 = Random.Range(max-1,1000);
+                                price4 = Random.Range(max+1,1000);
                                 player4price.text = price4.ToString();
                             }
                             else
                             {
-                                price4 = Random.Range(max-1, cityPriceVal);
+                                price4 = Random.Range(max+1, cityPriceVal);
                                 player4price.text = price4.ToString();
                             }
                             if(price4 > PlayerPrefs.GetInt("Player4Money"))
                             {
-                                price4 = Random.Range(max, PlayerPrefs.GetInt("Player4Money"));
+                                price4 = Random.Range(max+1, PlayerPrefs.GetInt("Player4Money"));
                                 player4price.text = price4.ToString();
                                 demo[3] = price4;
                                 player4 = false;
@@ -418,7 +417,7 @@ public class AuctionManager : MonoBehaviour
     }
     public void okBtn()
     {
-        max = int.Parse(player1price.text);
+        max = price1 = int.Parse(player1price.text);
         turnNo += 1;
         auctionStop = true;
         if(turnNo >= 3 || player1cut)
@@ -427,7 +426,7 @@ public class AuctionManager : MonoBehaviour
         }
         else
         {
-            if(cutNo > 3)
+            if(cutNo >= 3)
             {
                 StartCoroutine(wait());
             }
@@ -483,12 +482,14 @@ public class AuctionManager : MonoBehaviour
             }
         }
         player1cut = true;
+        cutNo += 1;
+        StartCoroutine(wait());
     }
 
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.5f);
-        GlobalValue.city[GlobalValue.auction_no] = true;
+        GlobalValue.city[GlobalValue.auction_no] = maxValueOfPlayer != 0;
         if(maxValueOfPlayer == 1)
         {
             int playerMoney = PlayerPrefs.GetInt("PlayerMoney");
@@ -501,7 +502,8 @@ public class AuctionManager : MonoBehaviour
             StartCoroutine(destroyFloatingTxt());
             PlayerPrefs.SetInt("PlayerMoney",playerMoney);
             onPanelTxtPlayer1.text = "$" + playerMoney.ToString();
-            HomeImg.GetComponent<SpriteRenderer>().sprite = playersHome[PlayerPrefs.GetInt("HomeNo")-1];
+            if(PlayerPrefs.GetInt("HomeNo") > 0)
+                HomeImg.GetComponent<SpriteRenderer>().sprite = playersHome[PlayerPrefs.GetInt("HomeNo")-1];
             GlobalValue.Player1City[GlobalValue.auction_no] = true;
             if(cityNo > 0 && cityNo < 9)
             {
@@ -821,6 +823,7 @@ public class AuctionManager : MonoBehaviour
         turnNo = 0;
         maxValueOfPlayer = 0;
         cutNo = 0;
+        stop = true;
         player1 = false;
         player1cut = false;
         price1 = 1;

@@ -35,11 +35,14 @@ public class Mort_RedeemScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Player1ImgMort.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo")-1];
-        Player1ImgRedeem.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+        if (PlayerPrefs.GetInt("CharacterNo") > 0)
+        {
+            Player1ImgMort.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo")-1];
+            Player1ImgRedeem.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
 
-        Player1HomeImgMort.GetComponent<Image>().sprite = home_img[PlayerPrefs.GetInt("HomeNo")-1];
-        Player1HomeImgRedeem.GetComponent<Image>().sprite = home_img[PlayerPrefs.GetInt("HomeNo") - 1];
+            Player1HomeImgMort.GetComponent<Image>().sprite = home_img[PlayerPrefs.GetInt("HomeNo")-1];
+            Player1HomeImgRedeem.GetComponent<Image>().sprite = home_img[PlayerPrefs.GetInt("HomeNo") - 1];
+        }
         mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         mousepos2d = new Vector2(mousepos.x, mousepos.y);
         hit = Physics2D.Raycast(mousepos2d, Vector2.zero);

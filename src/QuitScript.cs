@@ -96,7 +96,7 @@ public class QuitScript : MonoBehaviour {
         GlobalValue.PlayerDice = true;
         GlobalValue.Player2Turn = false;
         GlobalValue.Player3Turn = false;
-        GlobalValue.Player3Turn = false;
+        GlobalValue.Player4turn = false;
         GlobalValue.stop = true;
         GlobalValue.enemyTurn = true;
 

@@ -116,7 +116,7 @@ public class TMRPanelManager : MonoBehaviour
         GlobalValue.PlayerDice = true;
         GlobalValue.Player2Turn = false;
         GlobalValue.Player3Turn = false;
-        GlobalValue.Player3Turn = false;
+        GlobalValue.Player4turn = false;
         GlobalValue.stop = true;
         GlobalValue.enemyTurn = true;
 

@@ -34,8 +34,10 @@ public class TradeManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Player1Img.GetComponent<Image> ().sprite = playerImgs[PlayerPrefs.GetInt("CharacterNo")-1];
-		Player1HomeImg.GetComponent<Image> ().sprite = homeImg[PlayerPrefs.GetInt("HomeNo")-1];
+		if(PlayerPrefs.GetInt("CharacterNo") > 0){
+			Player1Img.GetComponent<Image> ().sprite = playerImgs[PlayerPrefs.GetInt("CharacterNo")-1];
+			Player1HomeImg.GetComponent<Image> ().sprite = homeImg[PlayerPrefs.GetInt("HomeNo")-1];
+		}
 
 		mousepos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
         mousepos2d = new Vector2(mousepos.x, mousepos.y);
@@ -99,11 +101,13 @@ public class TradeManager : MonoBehaviour {
                  money1_txt.text = "$"+total_money_p1.ToString();
                  OtherPlayerOffer.color = Color.green; 
 
-                 GameObject.FindGameObjectWithTag(tagname_get).GetComponent<SpriteRenderer>().sprite = homeImg[PlayerPrefs.GetInt("HomeNo")-1];
+                 if(PlayerPrefs.GetInt("HomeNo") > 0)
+                     GameObject.FindGameObjectWithTag(tagname_get).GetComponent<SpriteRenderer>().sprite = homeImg[PlayerPrefs.GetInt("HomeNo")-1];
                  GameObject.FindGameObjectWithTag(tagname_get).tag = "home"+original_city_no.ToString();
 
                   GlobalValue.city[original_city_no] = true;
                   GlobalValue.Player1City[original_city_no] = true;
+                  propert_selected = false;
 
                  if(playerName == tagName[0]){
                     total_money_p2 = total_money_p2 + offer_price;

@@ -574,7 +574,8 @@ public class enemyMoveScript09 : MonoBehaviour
                                     if (GlobalValue.mortCity[cityPoints[i]] == false)
                                     {
                                         RentPanel.SetActive(true);
-                                        rentTakerImg.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+                                        if (PlayerPrefs.GetInt("CharacterNo") > 0)
+                                            rentTakerImg.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
                                         rentGiverImg.GetComponent<Image>().sprite = faces[GlobalValue.imgno2];
                                         rent_panel_value_txt.text = "$" + RentValue[i].ToString();
 
@@ -876,7 +877,8 @@ public class enemyMoveScript09 : MonoBehaviour
                                     if (GlobalValue.mortCity[cityPoints[i]] == false)
                                     {
                                         RentPanel.SetActive(true);
-                                        rentTakerImg.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+                                        if (PlayerPrefs.GetInt("CharacterNo") > 0)
+                                            rentTakerImg.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
                                         rentGiverImg.GetComponent<Image>().sprite = faces[GlobalValue.imgno3];
                                         rent_panel_value_txt.text = "$" + RentValue[i].ToString();
 
@@ -1173,7 +1175,8 @@ public class enemyMoveScript09 : MonoBehaviour
                                     if (GlobalValue.mortCity[cityPoints[i]] == false)
                                     {
                                         RentPanel.SetActive(true);
-                                        rentTakerImg.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+                                        if (PlayerPrefs.GetInt("CharacterNo") > 0)
+                                            rentTakerImg.GetComponent<Image>().sprite = faces[PlayerPrefs.GetInt("CharacterNo") - 1];
                                         rentGiverImg.GetComponent<Image>().sprite = faces[GlobalValue.imgno4];
                                         rent_panel_value_txt.text = "$" + RentValue[i].ToString();
 
@@ -1573,6 +1576,7 @@ public class enemyMoveScript09 : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
         StartCoroutine(MovePlayer2());
+        yield return new WaitForSeconds(2.1f);
         check();
     }
 
@@ -1580,6 +1584,7 @@ public class enemyMoveScript09 : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
         StartCoroutine(MovePlayer3());
+        yield return new WaitForSeconds(2.1f);
         check();
     }
 
@@ -1587,6 +1592,7 @@ public class enemyMoveScript09 : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
         StartCoroutine(MovePlayer4());
+        yield return new WaitForSeconds(2.1f);
         check();
     }
 }

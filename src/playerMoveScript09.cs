@@ -59,7 +59,7 @@ public class playerMoveScript09 : MonoBehaviour
             PlayerPrefs.SetInt("PlayerMoney", defaultVal);
 
         if (!PlayerPrefs.HasKey("PlayerBuyHome"))
-            PlayerPrefs.SetInt("PlayerButHome", 0);
+            PlayerPrefs.SetInt("PlayerBuyHome", 0);
 
         if (!PlayerPrefs.HasKey("win"))
             PlayerPrefs.SetInt("win", 0);
@@ -315,8 +315,9 @@ public class playerMoveScript09 : MonoBehaviour
                             if (!GlobalValue.player2Mort_city[cityPanelPoints[i]])
                             {
                                 RentPanel.SetActive(true);
-                                rentGiverImg.GetComponent<Image>().sprite
-                                    = player_faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+                                if (PlayerPrefs.GetInt("CharacterNo") > 0)
+                                    rentGiverImg.GetComponent<Image>().sprite
+                                        = player_faces[PlayerPrefs.GetInt("CharacterNo") - 1];
                                 rentTakerImg.GetComponent<Image>().sprite
                                     =player_faces[GlobalValue.imgno2];
                                 rent_panel_value_txt.text ="$" + RentValue[i].ToString();
@@ -359,8 +360,9 @@ public class playerMoveScript09 : MonoBehaviour
                             if(!GlobalValue.player3Mort_city[cityPanelPoints[i]])
                             {
                                 RentPanel.SetActive(true);
-                                rentGiverImg.GetComponent<Image>().sprite
-                                    = player_faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+                                if (PlayerPrefs.GetInt("CharacterNo") > 0)
+                                    rentGiverImg.GetComponent<Image>().sprite
+                                        = player_faces[PlayerPrefs.GetInt("CharacterNo") - 1];
                                 rentTakerImg.GetComponent<Image>().sprite
                                      = player_faces[GlobalValue.imgno3];
                                 rent_panel_value_txt.text ="$" + RentValue[i].ToString();
@@ -406,8 +408,9 @@ public class playerMoveScript09 : MonoBehaviour
                             if(!GlobalValue.player4Mort_city[cityPanelPoints[i]])
                             {
                                 RentPanel.SetActive(true);
-                                rentGiverImg.GetComponent<Image>().sprite
-                                    = player_faces[PlayerPrefs.GetInt("CharacterNo") - 1];
+                                if (PlayerPrefs.GetInt("CharacterNo") > 0)
+                                    rentGiverImg.GetComponent<Image>().sprite
+                                        = player_faces[PlayerPrefs.GetInt("CharacterNo") - 1];
                                 rentTakerImg.GetComponent<Image>().sprite
                                      = player_faces[GlobalValue.imgno4];
                                 rent_panel_value_txt.text = "$" + RentValue[i].ToString();
@@ -574,7 +577,8 @@ public class playerMoveScript09 : MonoBehaviour
                 totalPriceTxt.text = "$" + tempVar.ToString();
 
 
-                HomeImg.GetComponent<SpriteRenderer>().sprite = home[PlayerPrefs.GetInt("HomeNo") - 1];
+                if (PlayerPrefs.GetInt("HomeNo") > 0)
+                    HomeImg.GetComponent<SpriteRenderer>().sprite = home[PlayerPrefs.GetInt("HomeNo") - 1];
                 if (GlobalValue.PlayerMoveNo > 0 && GlobalValue.PlayerMoveNo < 9)
                 {
                     if (GlobalValue.PlayerMoveNo == 1)

@@ -59,6 +59,13 @@ public abstract class GameTest
         Do("click VsCom");
     }
 
+    // Starts a game with no character chosen: the selection panel closed with Resume.
+    protected static void PlayWithoutACharacter()
+    {
+        Do("click Resume");
+        Do("click VsCom");
+    }
+
     // Player 1 rolls and, from the square that the throw needs, lands on `square` (36: Go, passing it).
     // No start may be jail or the rest house (9, 27), where the turn would be skipped before the walk.
     // Returns the throw: once the turn has passed, GlobalValue.diceNo is the next player's.

@@ -128,7 +128,7 @@ public class JobTests : GameTest
         for (int bid = 0; bid < 3; bid++)
             Do("click AuctionOk");
         Do("wait 0.5");
-        Assert.Equal(12000 - 5001, Money(1));
+        Assert.Equal(12000 - 5000, Money(1));
         Assert.NotNull(Home("home23"));
         Assert.True(GlobalValue.Player1City[23]);
         Assert.False(Shown("AuctionPanel"));
@@ -172,6 +172,8 @@ public class JobTests : GameTest
         Assert.Equal(sellerMoney + 2700, Money(seller));
         Assert.Equal("house1", Home("home23").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(GlobalValue.Player1City[23]);
+        Assert.Contains("log: Please select property:", Do("click TradeOk"));
+        Assert.Equal(12000 - 2700, Money(1));
     }
 
     [Fact]

@@ -23,14 +23,13 @@ public class RuleTests : GameTest
         return rounds;
     }
 
-    // Computer player 2, 3 or 4 owns square 23 after the auction that Player 1 leaves.
+    // Computer player 2, 3 or 4 owns square 23 after the auction that Player 1 leaves: Cancel alone ends it.
     static int ComputerWinsTheAuction()
     {
         Roll(23);
         Do("click Auction");
         Do("click AuctionCancel");
         Assert.Equal(Color.black, Named("p1").GetComponent<Image>().color);
-        Do("click AuctionOk");
         Do("wait 0.5");
         return Enumerable.Range(2, 3).Single(n => Home("player" + n + "home23") != null);
     }
@@ -110,10 +109,15 @@ public class RuleTests : GameTest
         Assert.Equal(2500, Money(1));
     }
 
-    [Fact]
-    public void ComputersCity_Player1PaysTheRentToItsOwner()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void ComputersCity_Player1PaysTheRentToItsOwner(bool characterChosen)
     {
-        NewGame();
+        if (characterChosen)
+            NewGame();
+        else
+            PlayWithoutACharacter();
         GlobalValue.city[23] = GlobalValue.Player3City[23] = true;
         Roll(23);
         Assert.True(Shown("RentPanel"));
@@ -145,6 +149,60 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void AuctionEndedByPlayer1sLastBid_GoesToTheComputerThatBidAboveIt()
+    {
+        // Three OKs in one frame end the auction; the computers bid above 100 after them.
+        NewGame();
+        Roll(23);
+        Do("click Auction");
+        Do("slide AuctionSlider 100");
+        Button ok = Named("AuctionOk").GetComponent<Button>();
+        ok.onClick.Invoke();
+        ok.onClick.Invoke();
+        Do("click AuctionOk");
+        Do("wait 0.5");
+        Assert.Equal(12000, Money(1));
+        Assert.Null(Home("home23"));
+        Assert.Single(Enumerable.Range(2, 3), n => Home("player" + n + "home23") != null);
+    }
+
+    [Fact]
+    public void AuctionBidAboveThePrice_TheComputersDropOut()
+    {
+        NewGame();
+        Roll(23);
+        Do("click Auction");
+        Do("slide AuctionSlider 3000");
+        Do("click AuctionOk");
+        Assert.All(new[] { "p2", "p3", "p4" }, p => Assert.Equal(Color.black, Named(p).GetComponent<Image>().color));
+    }
+
+    [Fact]
+    public void WithoutACharacter_AuctionTradeMortgageAndRentWork()
+    {
+        PlayWithoutACharacter();
+        int seller = ComputerWinsTheAuction();
+        Do("click Trade");
+        Do("tap player" + seller + "home23");
+        Do("slide TradeSlider 2700");
+        Do("click TradeOk");
+        Assert.True(GlobalValue.Player1City[23]);
+        Do("click TradeCancel");
+        Do("click Mortgage");
+        Do("tap home23");
+        Do("click MortOk");
+        Assert.Equal(12000 - 2700 + 1250, Money(1));
+        Do("click MortCancel");
+        Do("click Redeem");
+        Do("tap home23");
+        Do("click RedeemOk");
+        Do("click RedeemCancel");
+        Do("click Done");
+        ComputerTo(2, 23);
+        Assert.Equal(12000 - 2700 + 250, Money(1));
+    }
+
+    [Fact]
     public void Redeem_WithoutMoneyAboveTheMortgageValueChangesNothing()
     {
         NewGame();
@@ -166,7 +224,7 @@ public class RuleTests : GameTest
     [Fact]
     public void AuctionOkTwiceWhenOut_EndsItOnceAndDoneEndsOnlyPlayer1sTurn()
     {
-        // The first OK's wait() hides the auction panel, which stops the second's.
+        // The first wait() to end, Cancel's, hides the auction panel, which stops the OKs'.
         NewGame();
         Roll(23);
         Do("click Auction");
