@@ -482,6 +482,10 @@ public class AuctionManager : MonoBehaviour
             }
         }
         player1cut = true;
+        if(maxValueOfPlayer == 1)
+        {
+            maxValueOfPlayer = 0;
+        }
         cutNo += 1;
         StartCoroutine(wait());
     }

@@ -1394,6 +1394,8 @@ public class enemyMoveScript09 : MonoBehaviour
     void enemyTurnOver()
     {
         StartCoroutine(destroyFloatingTxt());
+        if (!turnClass.isTurn)
+            return;
         isTurn = false;
         turnClass.isTurn = isTurn;
         turnClass.wasTurnPrev = true;

@@ -167,7 +167,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AuctionBidAboveThePrice_TheComputersDropOut()
+    public void AuctionBidAboveThePrice_TheComputersDropOutAndCancelLeavesTheCityFree()
     {
         NewGame();
         Roll(23);
@@ -175,6 +175,11 @@ public class RuleTests : GameTest
         Do("slide AuctionSlider 3000");
         Do("click AuctionOk");
         Assert.All(new[] { "p2", "p3", "p4" }, p => Assert.Equal(Color.black, Named(p).GetComponent<Image>().color));
+        Do("click AuctionCancel");
+        Do("wait 0.5");
+        Assert.Equal(12000, Money(1));
+        Assert.Null(Home("home23"));
+        Assert.False(GlobalValue.city[23]);
     }
 
     [Fact]
@@ -341,6 +346,21 @@ public class RuleTests : GameTest
         ComputerTo(4, 27);
         Do("wait 2");
         Assert.InRange(GlobalValue.CompPlayer4No, 28, 33);
+    }
+
+    [Fact]
+    public void ComputerGoingOutOnATaxSquare_TheNextComputerMovesOnce()
+    {
+        // Player 2's turn ends when it goes out; the tax square's own turn end comes a second later.
+        NewGame();
+        Roll(16);
+        SetMoney(2, 300);
+        ComputerTo(2, 16);
+        Assert.True(Shown("stop2"));
+        Do("wait 0.5");
+        int dice = GlobalValue.diceNo;
+        Do("wait 4");
+        Assert.Equal(dice, GlobalValue.CompPlayer3No);
     }
 
     [Fact]
