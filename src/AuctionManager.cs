@@ -37,7 +37,6 @@ public class AuctionManager : MonoBehaviour
     GameObject homeClone,homeClone2,homeClone3,homeClone4;
     public AudioSource money_sound;
     bool auctionStop = false;
-    int max_incre;
     // Start is called before the first frame update
     void Start()
     {

@@ -10,7 +10,6 @@ public class MenuManager : MonoBehaviour
     public int[] cityNo;
     public AudioSource button_Clickedsound;
     public AudioClip button_clicked_clip;
-    private turnSystemScript09 turnSystem;
     // Start is called before the first frame update
     void Start()
     {

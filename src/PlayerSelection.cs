@@ -41,7 +41,6 @@ public class PlayerSelection : MonoBehaviour
     {
         Debug.Log("Video completed - Offer a reward to the player");
 
-        int homeno = PlayerPrefs.GetInt("HomeNo");
         int playInGameNo = PlayerPrefs.GetInt("CharacterNo");
         if(playInGameNo == 0)
         {

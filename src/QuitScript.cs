@@ -14,7 +14,6 @@ public class QuitScript : MonoBehaviour {
     public static bool exit = false;
     public AudioSource button_Clickedsound;
     public AudioClip button_clicked_clip;
-    private TurnClass09 turnClass;
     // Use this for initialization
     void Start () {
    

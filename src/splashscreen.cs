@@ -7,7 +7,6 @@ using UnityEngine.SceneManagement;
 public class splashscreen : MonoBehaviour {
 
 	
-	private bool isdone;
 	// Use this for initialization
 	void Start () {
         AdManager.ShowBannerAd(BannerAdNetwork.AdMob, BannerAdPosition.Top, BannerAdSize.Banner);
