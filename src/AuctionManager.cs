@@ -25,8 +25,8 @@ public class AuctionManager : MonoBehaviour
     public Image p1, p2, p3, p4;
     bool stop = true;
 
-    int max = 0, turnNo = 0, cutNo = 0, maxValueOfPlayer = 0, cityNo;
-    int[] demo;
+    int max = 0, turnNo = 0, cutNo = 0, topBidder = 0, cityNo;
+    int[] bids;
     bool player1cut = false,player2cut = false,player3cut = false,player4cut = false;
 
     public GameObject HomeImg;
@@ -40,7 +40,7 @@ public class AuctionManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        demo = new int[4];
+        bids = new int[4];
     }
     void Update()
     {
@@ -106,7 +106,7 @@ public class AuctionManager : MonoBehaviour
                         {
                             price2 = Random.Range(max+1, PlayerPrefs.GetInt("Player2Money"));
                             player2price.text = price2.ToString();
-                            demo[1] = price2;
+                            bids[1] = price2;
                             
                             if(!player3cut)
                             {
@@ -130,7 +130,7 @@ public class AuctionManager : MonoBehaviour
                         else
                         {
                             player2price.text = price2.ToString();
-                            demo[1] = price2;
+                            bids[1] = price2;
                             if(!player3cut)
                             {
                                 player3 = true;
@@ -196,7 +196,7 @@ public class AuctionManager : MonoBehaviour
                             {
                                 price3 = Random.Range(max+1, PlayerPrefs.GetInt("Player3Money"));
                                 player3price.text = price3.ToString();
-                                demo[2] = price3;
+                                bids[2] = price3;
                                 player3 = false;
                                 if(!player4cut)
                                 {
@@ -220,7 +220,7 @@ public class AuctionManager : MonoBehaviour
                             else
                             {
                                 player3price.text = price3.ToString();
-                                demo[2] = price3;
+                                bids[2] = price3;
                                 player3 = false;
                                 if(!player4cut)
                                 {
@@ -286,7 +286,7 @@ public class AuctionManager : MonoBehaviour
                             {
                                 price4 = Random.Range(max+1, PlayerPrefs.GetInt("Player4Money"));
                                 player4price.text = price4.ToString();
-                                demo[3] = price4;
+                                bids[3] = price4;
                                 player4 = false;
                                 if(!player1cut)
                                 {
@@ -310,7 +310,7 @@ public class AuctionManager : MonoBehaviour
                             else
                             {
                                 player4price.text = price4.ToString();
-                                demo[3] = price4;
+                                bids[3] = price4;
                                 player4 = false;
                                 if(!player1cut)
                                 {
@@ -362,7 +362,7 @@ public class AuctionManager : MonoBehaviour
                     if(max < PlayerPrefs.GetInt("PlayerMoney"))
                     {
                         price1 = int.Parse(player1price.text);
-                        demo[0] = price1;
+                        bids[0] = price1;
                     }
                     else
                     {
@@ -376,26 +376,26 @@ public class AuctionManager : MonoBehaviour
         }
         for(int i = 0; i < 4; i++)
         {
-            if(demo[i] > max)
+            if(bids[i] > max)
             {
-                max = demo[i];
+                max = bids[i];
             }
         }
         if(max == price1 && !player1cut)
                 {
-                    maxValueOfPlayer = 1;
+                    topBidder = 1;
                 }
                 else if(max == price2 && !player2cut)
                 {
-                    maxValueOfPlayer = 2;
+                    topBidder = 2;
                 }
                 else if(max == price3 && !player3cut)
                 {
-                    maxValueOfPlayer = 3;
+                    topBidder = 3;
                 }
                 else if(max == price4 && !player4cut)
                 {
-                    maxValueOfPlayer = 4;
+                    topBidder = 4;
                 }
         if(player1cut)
         {
@@ -481,9 +481,9 @@ public class AuctionManager : MonoBehaviour
             }
         }
         player1cut = true;
-        if(maxValueOfPlayer == 1)
+        if(topBidder == 1)
         {
-            maxValueOfPlayer = 0;
+            topBidder = 0;
         }
         cutNo += 1;
         StartCoroutine(wait());
@@ -492,8 +492,8 @@ public class AuctionManager : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(0.5f);
-        GlobalValue.city[GlobalValue.auction_no] = maxValueOfPlayer != 0;
-        if(maxValueOfPlayer == 1)
+        GlobalValue.city[GlobalValue.auction_no] = topBidder != 0;
+        if(topBidder == 1)
         {
             int playerMoney = PlayerPrefs.GetInt("PlayerMoney");
             playerMoney -= max;
@@ -577,7 +577,7 @@ public class AuctionManager : MonoBehaviour
                         giveUpBtn.SetActive(true);
                     }
         }
-        else if(maxValueOfPlayer == 2)
+        else if(topBidder == 2)
                 {
                     money_sound.Play();
                     int playerMoney = PlayerPrefs.GetInt("Player2Money");
@@ -651,7 +651,7 @@ public class AuctionManager : MonoBehaviour
             }
             homeClone2.gameObject.tag = "player2home"+GlobalValue.auction_no.ToString();
                 }
-        else if(maxValueOfPlayer == 3)
+        else if(topBidder == 3)
                 {
                     money_sound.Play();
                     int playerMoney = PlayerPrefs.GetInt("Player3Money");
@@ -725,7 +725,7 @@ public class AuctionManager : MonoBehaviour
             }
             homeClone3.gameObject.tag = "player3home"+GlobalValue.auction_no.ToString();
                 }
-        else if(maxValueOfPlayer == 4)
+        else if(topBidder == 4)
                 {
                     money_sound.Play();
                     int playerMoney = PlayerPrefs.GetInt("Player4Money");
@@ -814,7 +814,7 @@ public class AuctionManager : MonoBehaviour
     {
         for(int i = 0; i < 4; i++)
         {
-            demo[i] = 0;
+            bids[i] = 0;
         }
         slider.minValue = 0;
         slider.maxValue = 1f;
@@ -824,7 +824,7 @@ public class AuctionManager : MonoBehaviour
         p4.color = Color.white;
         max = 0;
         turnNo = 0;
-        maxValueOfPlayer = 0;
+        topBidder = 0;
         cutNo = 0;
         stop = true;
         player1 = false;
