@@ -6,7 +6,7 @@ public class DynamicCamera : MonoBehaviour
     public float ratioNedded = 1.77f;
     void Awake()
     {
-        float currentRatio = (float)Screen.height / (float)Screen.width;
+        float currentRatio = (float)Screen.height / Screen.width;
 
         Camera.main.orthographicSize = orthoSizeNeeded+orthoSizeNeeded * (currentRatio - ratioNedded) / 2f;
     }

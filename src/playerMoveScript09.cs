@@ -191,7 +191,7 @@ public class playerMoveScript09 : MonoBehaviour
                 priceCheck = priceCheck - 300;
                 money_sound.Play();
                 floatingTxt.GetComponent<Text>().text = "-300";
-                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                 go.transform.SetParent(canvas.transform);
                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 StartCoroutine(destroyFloatingTxt());
@@ -214,7 +214,7 @@ public class playerMoveScript09 : MonoBehaviour
             priceCheck = priceCheck - 500;
             money_sound.Play();
             floatingTxt.GetComponent<Text>().text = "-500";
-            GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
             go.transform.SetParent(canvas.transform);
             go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
             StartCoroutine(destroyFloatingTxt());
@@ -260,7 +260,7 @@ public class playerMoveScript09 : MonoBehaviour
                 priceCheck = priceCheck - 200;
                 money_sound.Play();
                 floatingTxt.GetComponent<Text>().text = "-200";
-                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                 go.transform.SetParent(canvas.transform);
                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 StartCoroutine(destroyFloatingTxt());
@@ -330,7 +330,7 @@ public class playerMoveScript09 : MonoBehaviour
                                 priceCheck = priceCheck - RentValue[i];
                                 money_sound.Play();
                                 floatingTxt.GetComponent<Text>().text = "-" + RentValue[i].ToString();
-                                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                 go.transform.SetParent(canvas.transform);
                                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 StartCoroutine(destroyFloatingTxt());
@@ -377,7 +377,7 @@ public class playerMoveScript09 : MonoBehaviour
                                 priceCheck = priceCheck - RentValue[i];
                                 money_sound.Play();
                                 floatingTxt.GetComponent<Text>().text = "-" + RentValue[i].ToString();
-                                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                 go.transform.SetParent(canvas.transform);
                                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 StartCoroutine(destroyFloatingTxt());
@@ -423,7 +423,7 @@ public class playerMoveScript09 : MonoBehaviour
                                 priceCheck = priceCheck - RentValue[i];
                                 money_sound.Play();
                                 floatingTxt.GetComponent<Text>().text = "-" + RentValue[i].ToString();
-                                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                 go.transform.SetParent(canvas.transform);
                                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 StartCoroutine(destroyFloatingTxt());
@@ -478,7 +478,7 @@ public class playerMoveScript09 : MonoBehaviour
                 temp = temp + 1000;
                 money_sound.Play();
                 floatingTxt.GetComponent<Text>().text ="+1000";
-                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                 go.transform.SetParent(canvas.transform);
                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 StartCoroutine(destroyFloatingTxt());
@@ -568,7 +568,7 @@ public class playerMoveScript09 : MonoBehaviour
 
                     money_sound.Play();
                     floatingTxt.GetComponent<Text>().text = "-" + PriceValue[i].ToString();
-                    GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity) as GameObject;
+                    GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                     go.transform.SetParent(canvas.transform);
                     go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                     StartCoroutine(destroyFloatingTxt());
@@ -583,84 +583,84 @@ public class playerMoveScript09 : MonoBehaviour
                 {
                     if (GlobalValue.PlayerMoveNo == 1)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(1.9f, -2.3F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(1.9f, -2.3F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else if (GlobalValue.PlayerMoveNo == 8)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(-1.9f, -2.3F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(-1.9f, -2.3F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(points[GlobalValue.PlayerMoveNo].transform.position.x, -2.3F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(points[GlobalValue.PlayerMoveNo].transform.position.x, -2.3F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                 }
                 else if (GlobalValue.PlayerMoveNo > 9 && GlobalValue.PlayerMoveNo < 18)
                 {
                     if (GlobalValue.PlayerMoveNo == 10)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(-1.9f, -2F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(-1.9f, -2F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else if (GlobalValue.PlayerMoveNo == 17)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(-1.9f, 1.8F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(-1.9f, 1.8F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(-1.9f, points[GlobalValue.PlayerMoveNo].transform.position.y, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(-1.9f, points[GlobalValue.PlayerMoveNo].transform.position.y, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                 }
                 else if (GlobalValue.PlayerMoveNo > 18 && GlobalValue.PlayerMoveNo < 27)
                 {
                     if (GlobalValue.PlayerMoveNo == 19)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(-1.85f, 2.1F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(-1.85f, 2.1F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else if (GlobalValue.PlayerMoveNo == 26)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(1.85f, 2.1F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(1.85f, 2.1F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(points[GlobalValue.PlayerMoveNo].transform.position.x, 2.1F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(points[GlobalValue.PlayerMoveNo].transform.position.x, 2.1F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                 }
                 else if (GlobalValue.PlayerMoveNo > 27 && GlobalValue.PlayerMoveNo < 36)
                 {
                     if (GlobalValue.PlayerMoveNo == 28)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(1.9f, 1.8F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(1.9f, 1.8F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else if (GlobalValue.PlayerMoveNo == 35)
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(1.9f, -2F, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(1.9f, -2F, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                     else
                     {
-                        GameObject name = Instantiate(HomeImg, new Vector3(1.9f, points[GlobalValue.PlayerMoveNo].transform.position.y, 0)
-                        , Quaternion.identity) as GameObject;
-                        name.gameObject.tag = "home" + cityPanelPoints[i].ToString();
+                        GameObject homeClone = Instantiate(HomeImg, new Vector3(1.9f, points[GlobalValue.PlayerMoveNo].transform.position.y, 0)
+                        , Quaternion.identity);
+                        homeClone.gameObject.tag = "home" + cityPanelPoints[i].ToString();
                     }
                 }
                 GlobalValue.city[cityPanelPoints[i]] = true;
