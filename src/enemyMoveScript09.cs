@@ -112,8 +112,8 @@ public class enemyMoveScript09 : MonoBehaviour
 
                 if (isTurn)
                 {
-                    int tempp2 = PlayerPrefs.GetInt("Player2Money");
-                    if (tempp2 < 0)
+                    int player2Money = PlayerPrefs.GetInt("Player2Money");
+                    if (player2Money < 0)
                     {
                         Debug.Log("player 2 money is less 0");
                         player_money_less_display_panel.SetActive(true);
@@ -150,13 +150,13 @@ public class enemyMoveScript09 : MonoBehaviour
                                         {
                                             Debug.Log("j:" + j);
 
-                                            tempp2 = tempp2 + MortgageValue[j];
+                                            player2Money = player2Money + MortgageValue[j];
                                             money_sound.Play();
-                                            PlayerPrefs.SetInt("Player2Money", tempp2);
-                                            totalPlayer2.text = "$" + tempp2;
+                                            PlayerPrefs.SetInt("Player2Money", player2Money);
+                                            totalPlayer2.text = "$" + player2Money;
                                             GlobalValue.player2Mort_city[cityNo2] = true;
                                             GameObject.FindGameObjectWithTag("player2home" + cityNo2).GetComponent<SpriteRenderer>().color = Color.gray;
-                                            Debug.Log("temp2:" + tempp2);
+                                            Debug.Log("player2Money:" + player2Money);
 
                                             no2--;
 
@@ -167,7 +167,7 @@ public class enemyMoveScript09 : MonoBehaviour
                             }
                         }
 
-                        if (no2 == 0 && tempp2 < 0)
+                        if (no2 == 0 && player2Money < 0)
                         {
                             stop2.SetActive(true);
                             for (int i = 0; i < 36; i++)
@@ -227,8 +227,8 @@ public class enemyMoveScript09 : MonoBehaviour
 
                 if (isTurn)
                 {
-                    int tempp3 = PlayerPrefs.GetInt("Player3Money");
-                    if (tempp3 < 0)
+                    int player3Money = PlayerPrefs.GetInt("Player3Money");
+                    if (player3Money < 0)
                     {
                         player_money_less_display_panel.SetActive(true);
                         player_name_on_money_less_panel.text = "Player 3";
@@ -260,10 +260,10 @@ public class enemyMoveScript09 : MonoBehaviour
                                         if (cityPoints[j] == cityNo3)
                                         {
 
-                                            tempp3 = tempp3 + MortgageValue[j];
+                                            player3Money = player3Money + MortgageValue[j];
                                             money_sound.Play();
-                                            PlayerPrefs.SetInt("Player3Money", tempp3);
-                                            totalPlayer3.text = "$" + tempp3;
+                                            PlayerPrefs.SetInt("Player3Money", player3Money);
+                                            totalPlayer3.text = "$" + player3Money;
                                             GlobalValue.player3Mort_city[cityNo3] = true;
                                             GameObject.FindGameObjectWithTag("player3home" + cityNo3).GetComponent<SpriteRenderer>().color = Color.gray;
 
@@ -276,7 +276,7 @@ public class enemyMoveScript09 : MonoBehaviour
                             }
                         }
 
-                        if (no3 == 0 && tempp3 < 0)
+                        if (no3 == 0 && player3Money < 0)
                         {
                             stop3.SetActive(true);
                             for (int i = 0; i < 36; i++)
@@ -335,8 +335,8 @@ public class enemyMoveScript09 : MonoBehaviour
 
                 if (isTurn)
                 {
-                    int tempp4 = PlayerPrefs.GetInt("Player4Money");
-                    if (tempp4 < 0)
+                    int player4Money = PlayerPrefs.GetInt("Player4Money");
+                    if (player4Money < 0)
                     {
                         player_money_less_display_panel.SetActive(true);
                         player_name_on_money_less_panel.text = "Player 4";
@@ -367,10 +367,10 @@ public class enemyMoveScript09 : MonoBehaviour
                                         if (cityPoints[j] == cityNo4)
                                         {
 
-                                            tempp4 = tempp4 + MortgageValue[j];
+                                            player4Money = player4Money + MortgageValue[j];
                                             money_sound.Play();
-                                            PlayerPrefs.SetInt("Player4Money", tempp4);
-                                            totalPlayer4.text = "$" + tempp4;
+                                            PlayerPrefs.SetInt("Player4Money", player4Money);
+                                            totalPlayer4.text = "$" + player4Money;
                                             GlobalValue.player4Mort_city[cityNo4] = true;
                                             GameObject.FindGameObjectWithTag("player4home" + cityNo4).GetComponent<SpriteRenderer>().color = Color.gray;
 
@@ -383,7 +383,7 @@ public class enemyMoveScript09 : MonoBehaviour
                             }
                         }
 
-                        if (no4 == 0 && tempp4 < 0)
+                        if (no4 == 0 && player4Money < 0)
                         {
                             stop4.SetActive(true);
                             for (int i = 0; i < 36; i++)
@@ -489,9 +489,9 @@ public class enemyMoveScript09 : MonoBehaviour
 
     void check()
     {
-        int tempp1 = PlayerPrefs.GetInt("Player2Money");
-        int tempp2 = PlayerPrefs.GetInt("Player3Money");
-        int tempp3 = PlayerPrefs.GetInt("Player4Money");
+        int player2Money = PlayerPrefs.GetInt("Player2Money");
+        int player3Money = PlayerPrefs.GetInt("Player3Money");
+        int player4Money = PlayerPrefs.GetInt("Player4Money");
         if (turnClass.playerGameObject.name == "Player2")
         {
             if (GlobalValue.CompPlayer2No == 9 || GlobalValue.CompPlayer2No == 27)
@@ -501,10 +501,10 @@ public class enemyMoveScript09 : MonoBehaviour
                     JailPanel.SetActive(true);
                     StartCoroutine(false_JailPanel());
 
-                    tempp1 = tempp1 - 300;
+                    player2Money = player2Money - 300;
                     money_sound.Play();
-                    PlayerPrefs.SetInt("Player2Money", tempp1);
-                    totalPlayer2.text = "$" + tempp1;
+                    PlayerPrefs.SetInt("Player2Money", player2Money);
+                    totalPlayer2.text = "$" + player2Money;
 
                 }
                 else if (GlobalValue.CompPlayer2No == 27)
@@ -517,10 +517,10 @@ public class enemyMoveScript09 : MonoBehaviour
             {
                 Incometax_CommuPanel.SetActive(true);
                 StartCoroutine(false_TaxPanel());
-                tempp1 = tempp1 - 500;
+                player2Money = player2Money - 500;
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player2Money", tempp1);
-                totalPlayer2.text = "$" + tempp1;
+                PlayerPrefs.SetInt("Player2Money", player2Money);
+                totalPlayer2.text = "$" + player2Money;
                 StartCoroutine(wait2());
             }
             else if (GlobalValue.CompPlayer2No == 7)
@@ -548,18 +548,18 @@ public class enemyMoveScript09 : MonoBehaviour
                 Club_HousePanel.SetActive(true);
                 StartCoroutine(false_ClubHousePanel());
 
-                tempp1 = tempp1 - 200;
+                player2Money = player2Money - 200;
 
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player2Money", tempp1);
-                totalPlayer2.text = "$" + tempp1;
+                PlayerPrefs.SetInt("Player2Money", player2Money);
+                totalPlayer2.text = "$" + player2Money;
                 StartCoroutine(wait2());
             }
             else
             {
                 if (GlobalValue.CompPlayer2No != 0)
                 {
-                    int ptemp = PlayerPrefs.GetInt("Player2Money");
+                    int payerMoney = PlayerPrefs.GetInt("Player2Money");
                     for (int i = 0; i <= 25; i++)
                     {
 
@@ -581,21 +581,21 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
 
-                                        int thold = PlayerPrefs.GetInt("PlayerMoney");
+                                        int ownerMoney = PlayerPrefs.GetInt("PlayerMoney");
 
-                                        thold = thold + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
                                         money_sound.Play();
                                         floatingTxt.GetComponent<Text>().text = "+" + RentValue[i];
                                         GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                         go.transform.SetParent(canvas.transform);
                                         go.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
                                         StartCoroutine(destroyFloatingTxt());
-                                        PlayerPrefs.SetInt("PlayerMoney", thold);
-                                        totalPlayer1.text = "$" + thold;
+                                        PlayerPrefs.SetInt("PlayerMoney", ownerMoney);
+                                        totalPlayer1.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player2Money", ptemp);
-                                        totalPlayer2.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player2Money", payerMoney);
+                                        totalPlayer2.text = "$" + payerMoney;
 
 
 
@@ -619,16 +619,16 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
 
-                                        int thold2 = PlayerPrefs.GetInt("Player3Money");
+                                        int ownerMoney = PlayerPrefs.GetInt("Player3Money");
 
-                                        thold2 = thold2 + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
                                         money_sound.Play();
-                                        PlayerPrefs.SetInt("Player3Money", thold2);
-                                        totalPlayer3.text = "$" + thold2;
+                                        PlayerPrefs.SetInt("Player3Money", ownerMoney);
+                                        totalPlayer3.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player2Money", ptemp);
-                                        totalPlayer2.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player2Money", payerMoney);
+                                        totalPlayer2.text = "$" + payerMoney;
 
                                         StartCoroutine(wait2());
                                     }
@@ -651,16 +651,16 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
 
-                                        int thold3 = PlayerPrefs.GetInt("Player4Money");
+                                        int ownerMoney = PlayerPrefs.GetInt("Player4Money");
 
-                                        thold3 = thold3 + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
                                         money_sound.Play();
-                                        PlayerPrefs.SetInt("Player4Money", thold3);
-                                        totalPlayer4.text = "$" + thold3;
+                                        PlayerPrefs.SetInt("Player4Money", ownerMoney);
+                                        totalPlayer4.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player2Money", ptemp);
-                                        totalPlayer2.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player2Money", payerMoney);
+                                        totalPlayer2.text = "$" + payerMoney;
 
                                         StartCoroutine(wait2());
                                     }
@@ -683,7 +683,7 @@ public class enemyMoveScript09 : MonoBehaviour
                             else
                             {
 
-                                if (tempp1 > PriceValue[i])
+                                if (player2Money > PriceValue[i])
                                 {
                                     money_sound.Play();
                                     cityPanelForComputer.SetActive(true);
@@ -694,9 +694,9 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                     StartCoroutine(false_cityPanel());
 
-                                    tempp1 = tempp1 - PriceValue[i];
-                                    PlayerPrefs.SetInt("Player2Money", tempp1);
-                                    totalPlayer2.text = "$" + tempp1;
+                                    player2Money = player2Money - PriceValue[i];
+                                    PlayerPrefs.SetInt("Player2Money", player2Money);
+                                    totalPlayer2.text = "$" + player2Money;
                                     HomeImg.GetComponent<SpriteRenderer>().sprite = home[GlobalValue.homeno2];
                                     if (GlobalValue.CompPlayer2No > 0 && GlobalValue.CompPlayer2No < 9)
                                     {
@@ -803,11 +803,11 @@ public class enemyMoveScript09 : MonoBehaviour
                     JailPanel.SetActive(true);
                     StartCoroutine(false_JailPanel());
 
-                    tempp2 = tempp2 - 300;
+                    player3Money = player3Money - 300;
 
                     money_sound.Play();
-                    PlayerPrefs.SetInt("Player3Money", tempp2);
-                    totalPlayer3.text = "$" + tempp2;
+                    PlayerPrefs.SetInt("Player3Money", player3Money);
+                    totalPlayer3.text = "$" + player3Money;
 
                 }
                 else if (GlobalValue.CompPlayer3No == 27)
@@ -820,11 +820,11 @@ public class enemyMoveScript09 : MonoBehaviour
             {
                 Incometax_CommuPanel.SetActive(true);
                 StartCoroutine(false_TaxPanel());
-                tempp2 = tempp2 - 500;
+                player3Money = player3Money - 500;
 
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player3Money", tempp2);
-                totalPlayer3.text = "$" + tempp2;
+                PlayerPrefs.SetInt("Player3Money", player3Money);
+                totalPlayer3.text = "$" + player3Money;
                 StartCoroutine(wait2());
             }
             else if (GlobalValue.CompPlayer3No == 7)
@@ -850,11 +850,11 @@ public class enemyMoveScript09 : MonoBehaviour
                 Club_HousePanel.SetActive(true);
                 StartCoroutine(false_ClubHousePanel());
 
-                tempp2 = tempp2 - 200;
+                player3Money = player3Money - 200;
 
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player3Money", tempp2);
-                totalPlayer3.text = "$" + tempp2;
+                PlayerPrefs.SetInt("Player3Money", player3Money);
+                totalPlayer3.text = "$" + player3Money;
 
                 StartCoroutine(wait2());
             }
@@ -862,7 +862,7 @@ public class enemyMoveScript09 : MonoBehaviour
             {
                 if (GlobalValue.CompPlayer3No != 0)
                 {
-                    int ptemp = PlayerPrefs.GetInt("Player3Money");
+                    int payerMoney = PlayerPrefs.GetInt("Player3Money");
                     for (int i = 0; i <= 25; i++)
                     {
 
@@ -884,19 +884,19 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
                                         money_sound.Play();
-                                        int thold = PlayerPrefs.GetInt("PlayerMoney");
-                                        thold = thold + RentValue[i];
+                                        int ownerMoney = PlayerPrefs.GetInt("PlayerMoney");
+                                        ownerMoney = ownerMoney + RentValue[i];
                                         floatingTxt.GetComponent<Text>().text = "+" + RentValue[i];
                                         GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                         go.transform.SetParent(canvas.transform);
                                         go.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
                                         StartCoroutine(destroyFloatingTxt());
-                                        PlayerPrefs.SetInt("PlayerMoney", thold);
-                                        totalPlayer1.text = "$" + thold;
+                                        PlayerPrefs.SetInt("PlayerMoney", ownerMoney);
+                                        totalPlayer1.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player3Money", ptemp);
-                                        totalPlayer3.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player3Money", payerMoney);
+                                        totalPlayer3.text = "$" + payerMoney;
 
 
 
@@ -920,16 +920,16 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
                                         money_sound.Play();
-                                        int thold2 = PlayerPrefs.GetInt("Player2Money");
+                                        int ownerMoney = PlayerPrefs.GetInt("Player2Money");
 
-                                        thold2 = thold2 + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
 
-                                        PlayerPrefs.SetInt("Player2Money", thold2);
-                                        totalPlayer2.text = "$" + thold2;
+                                        PlayerPrefs.SetInt("Player2Money", ownerMoney);
+                                        totalPlayer2.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player3Money", ptemp);
-                                        totalPlayer3.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player3Money", payerMoney);
+                                        totalPlayer3.text = "$" + payerMoney;
 
                                         StartCoroutine(wait2());
                                     }
@@ -952,16 +952,16 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
                                         money_sound.Play();
-                                        int thold3 = PlayerPrefs.GetInt("Player4Money");
+                                        int ownerMoney = PlayerPrefs.GetInt("Player4Money");
 
-                                        thold3 = thold3 + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
 
-                                        PlayerPrefs.SetInt("Player4Money", thold3);
-                                        totalPlayer4.text = "$" + thold3;
+                                        PlayerPrefs.SetInt("Player4Money", ownerMoney);
+                                        totalPlayer4.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player3Money", ptemp);
-                                        totalPlayer3.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player3Money", payerMoney);
+                                        totalPlayer3.text = "$" + payerMoney;
 
                                         StartCoroutine(wait2());
                                     }
@@ -984,7 +984,7 @@ public class enemyMoveScript09 : MonoBehaviour
                             else
                             {
 
-                                if (tempp2 > PriceValue[i])
+                                if (player3Money > PriceValue[i])
                                 {
                                     money_sound.Play();
                                     cityPanelForComputer.SetActive(true);
@@ -995,9 +995,9 @@ public class enemyMoveScript09 : MonoBehaviour
                                     cityPanelForComputer.SetActive(true);
                                     StartCoroutine(false_cityPanel());
 
-                                    tempp2 = tempp2 - PriceValue[i];
-                                    PlayerPrefs.SetInt("Player3Money", tempp2);
-                                    totalPlayer3.text = "$" + tempp2;
+                                    player3Money = player3Money - PriceValue[i];
+                                    PlayerPrefs.SetInt("Player3Money", player3Money);
+                                    totalPlayer3.text = "$" + player3Money;
                                     HomeImg.GetComponent<SpriteRenderer>().sprite = home[GlobalValue.homeno3];
                                     if (GlobalValue.CompPlayer3No > 0 && GlobalValue.CompPlayer3No < 9)
                                     {
@@ -1105,10 +1105,10 @@ public class enemyMoveScript09 : MonoBehaviour
                     JailPanel.SetActive(true);
                     StartCoroutine(false_JailPanel());
 
-                    tempp3 = tempp3 - 300;
+                    player4Money = player4Money - 300;
                     money_sound.Play();
-                    PlayerPrefs.SetInt("Player4Money", tempp3);
-                    totalPlayer4.text = "$" + tempp3;
+                    PlayerPrefs.SetInt("Player4Money", player4Money);
+                    totalPlayer4.text = "$" + player4Money;
 
                 }
                 else if (GlobalValue.CompPlayer4No == 27)
@@ -1121,10 +1121,10 @@ public class enemyMoveScript09 : MonoBehaviour
             {
                 Incometax_CommuPanel.SetActive(true);
                 StartCoroutine(false_TaxPanel());
-                tempp3 = tempp3 - 500;
+                player4Money = player4Money - 500;
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player4Money", tempp3);
-                totalPlayer4.text = "$" + tempp3;
+                PlayerPrefs.SetInt("Player4Money", player4Money);
+                totalPlayer4.text = "$" + player4Money;
                 StartCoroutine(wait2());
             }
             else if (GlobalValue.CompPlayer4No == 7)
@@ -1150,17 +1150,17 @@ public class enemyMoveScript09 : MonoBehaviour
                 Club_HousePanel.SetActive(true);
                 StartCoroutine(false_ClubHousePanel());
 
-                tempp3 = tempp3 - 200;
+                player4Money = player4Money - 200;
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player4Money", tempp3);
-                totalPlayer4.text = "$" + tempp3;
+                PlayerPrefs.SetInt("Player4Money", player4Money);
+                totalPlayer4.text = "$" + player4Money;
                 StartCoroutine(wait2());
             }
             else
             {
                 if (GlobalValue.CompPlayer4No != 0)
                 {
-                    int ptemp = PlayerPrefs.GetInt("Player4Money");
+                    int payerMoney = PlayerPrefs.GetInt("Player4Money");
                     for (int i = 0; i <= 25; i++)
                     {
 
@@ -1182,19 +1182,19 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
                                         money_sound.Play();
-                                        int thold = PlayerPrefs.GetInt("PlayerMoney");
-                                        thold = thold + RentValue[i];
+                                        int ownerMoney = PlayerPrefs.GetInt("PlayerMoney");
+                                        ownerMoney = ownerMoney + RentValue[i];
                                         floatingTxt.GetComponent<Text>().text = "+" + RentValue[i];
                                         GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                         go.transform.SetParent(canvas.transform);
                                         go.GetComponent<Transform>().localScale = new Vector3(1f, 1f, 1f);
                                         StartCoroutine(destroyFloatingTxt());
-                                        PlayerPrefs.SetInt("PlayerMoney", thold);
-                                        totalPlayer1.text = "$" + thold;
+                                        PlayerPrefs.SetInt("PlayerMoney", ownerMoney);
+                                        totalPlayer1.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player4Money", ptemp);
-                                        totalPlayer4.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player4Money", payerMoney);
+                                        totalPlayer4.text = "$" + payerMoney;
 
 
 
@@ -1218,16 +1218,16 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
                                         money_sound.Play();
-                                        int thold2 = PlayerPrefs.GetInt("Player2Money");
+                                        int ownerMoney = PlayerPrefs.GetInt("Player2Money");
 
-                                        thold2 = thold2 + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
 
-                                        PlayerPrefs.SetInt("Player2Money", thold2);
-                                        totalPlayer2.text = "$" + thold2;
+                                        PlayerPrefs.SetInt("Player2Money", ownerMoney);
+                                        totalPlayer2.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player4Money", ptemp);
-                                        totalPlayer4.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player4Money", payerMoney);
+                                        totalPlayer4.text = "$" + payerMoney;
 
                                         StartCoroutine(wait2());
                                     }
@@ -1250,16 +1250,16 @@ public class enemyMoveScript09 : MonoBehaviour
 
                                         StartCoroutine(false_rentPanel());
                                         money_sound.Play();
-                                        int thold3 = PlayerPrefs.GetInt("Player3Money");
+                                        int ownerMoney = PlayerPrefs.GetInt("Player3Money");
 
-                                        thold3 = thold3 + RentValue[i];
+                                        ownerMoney = ownerMoney + RentValue[i];
 
-                                        PlayerPrefs.SetInt("Player3Money", thold3);
-                                        totalPlayer3.text = "$" + thold3;
+                                        PlayerPrefs.SetInt("Player3Money", ownerMoney);
+                                        totalPlayer3.text = "$" + ownerMoney;
 
-                                        ptemp = ptemp - RentValue[i];
-                                        PlayerPrefs.SetInt("Player4Money", ptemp);
-                                        totalPlayer4.text = "$" + ptemp;
+                                        payerMoney = payerMoney - RentValue[i];
+                                        PlayerPrefs.SetInt("Player4Money", payerMoney);
+                                        totalPlayer4.text = "$" + payerMoney;
 
                                         StartCoroutine(wait2());
                                     }
@@ -1282,7 +1282,7 @@ public class enemyMoveScript09 : MonoBehaviour
                             else
                             {
 
-                                if (tempp3 > PriceValue[i])
+                                if (player4Money > PriceValue[i])
                                 {
                                     money_sound.Play();
                                     cityPanelForComputer.SetActive(true);
@@ -1293,9 +1293,9 @@ public class enemyMoveScript09 : MonoBehaviour
                                     cityPanelForComputer.SetActive(true);
                                     StartCoroutine(false_cityPanel());
 
-                                    tempp3 = tempp3 - PriceValue[i];
-                                    PlayerPrefs.SetInt("Player4Money", tempp3);
-                                    totalPlayer4.text = "$" + tempp3;
+                                    player4Money = player4Money - PriceValue[i];
+                                    PlayerPrefs.SetInt("Player4Money", player4Money);
+                                    totalPlayer4.text = "$" + player4Money;
                                     HomeImg.GetComponent<SpriteRenderer>().sprite = home[GlobalValue.homeno4];
                                     if (GlobalValue.CompPlayer4No > 0 && GlobalValue.CompPlayer4No < 9)
                                     {
@@ -1423,12 +1423,12 @@ public class enemyMoveScript09 : MonoBehaviour
         {
             if (i > 35)
             {
-                int tempp1 = PlayerPrefs.GetInt("Player2Money");
-                tempp1 = tempp1 + 1000;
+                int player2Money = PlayerPrefs.GetInt("Player2Money");
+                player2Money = player2Money + 1000;
 
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player2Money", tempp1);
-                totalPlayer2.text = "$" + tempp1;
+                PlayerPrefs.SetInt("Player2Money", player2Money);
+                totalPlayer2.text = "$" + player2Money;
 
                 for (int j = 0; j < GlobalValue.CompPlayer2No - 35; j++)
                 {
@@ -1453,12 +1453,12 @@ public class enemyMoveScript09 : MonoBehaviour
         {
             if (i > 35)
             {
-                int tempp2 = PlayerPrefs.GetInt("Player3Money");
+                int player3Money = PlayerPrefs.GetInt("Player3Money");
 
-                tempp2 = tempp2 + 1000;
+                player3Money = player3Money + 1000;
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player3Money", tempp2);
-                totalPlayer3.text = "$" + tempp2;
+                PlayerPrefs.SetInt("Player3Money", player3Money);
+                totalPlayer3.text = "$" + player3Money;
 
                 for (int j = 0; j < GlobalValue.CompPlayer3No - 35; j++)
                 {
@@ -1483,13 +1483,13 @@ public class enemyMoveScript09 : MonoBehaviour
         {
             if (i > 35)
             {
-                int tempp3 = PlayerPrefs.GetInt("Player4Money");
+                int player4Money = PlayerPrefs.GetInt("Player4Money");
 
-                tempp3 = tempp3 + 1000;
+                player4Money = player4Money + 1000;
 
                 money_sound.Play();
-                PlayerPrefs.SetInt("Player4Money", tempp3);
-                totalPlayer4.text = "$" + tempp3;
+                PlayerPrefs.SetInt("Player4Money", player4Money);
+                totalPlayer4.text = "$" + player4Money;
 
                 for (int j = 0; j < GlobalValue.CompPlayer4No - 35; j++)
                 {
