@@ -45,14 +45,10 @@ public class MenuManager : MonoBehaviour
             Debug.Log("Video completed - Offer a reward to the player");
 
             reset();
-            int p1 = PlayerPrefs.GetInt("PlayerMoney");
-            int p2 = PlayerPrefs.GetInt("Player2Money");
-            int p3 = PlayerPrefs.GetInt("Player3Money");
-            int p4 = PlayerPrefs.GetInt("Player4Money");
-            player1_price.text = "$" + p1;
-            player2_price.text = "$" + p2;
-            player3_price.text = "$" + p3;
-            player4_price.text = "$" + p4;
+            player1_price.text = "$" + PlayerPrefs.GetInt("PlayerMoney");
+            player2_price.text = "$" + PlayerPrefs.GetInt("Player2Money");
+            player3_price.text = "$" + PlayerPrefs.GetInt("Player3Money");
+            player4_price.text = "$" + PlayerPrefs.GetInt("Player4Money");
             MenuPanel.SetActive(false);
            
         }
@@ -61,14 +57,10 @@ public class MenuManager : MonoBehaviour
             Debug.LogWarning("Video was skipped - Do NOT reward the player");
 
             reset();
-            int p1 = PlayerPrefs.GetInt("PlayerMoney");
-            int p2 = PlayerPrefs.GetInt("Player2Money");
-            int p3 = PlayerPrefs.GetInt("Player3Money");
-            int p4 = PlayerPrefs.GetInt("Player4Money");
-            player1_price.text = "$" + p1;
-            player2_price.text = "$" + p2;
-            player3_price.text = "$" + p3;
-            player4_price.text = "$" + p4;
+            player1_price.text = "$" + PlayerPrefs.GetInt("PlayerMoney");
+            player2_price.text = "$" + PlayerPrefs.GetInt("Player2Money");
+            player3_price.text = "$" + PlayerPrefs.GetInt("Player3Money");
+            player4_price.text = "$" + PlayerPrefs.GetInt("Player4Money");
             MenuPanel.SetActive(false);
         }
         else if (result == ShowResult.Failed)
@@ -76,14 +68,10 @@ public class MenuManager : MonoBehaviour
             Debug.LogError("Video failed to show");
 
             reset();
-            int p1 = PlayerPrefs.GetInt("PlayerMoney");
-            int p2 = PlayerPrefs.GetInt("Player2Money");
-            int p3 = PlayerPrefs.GetInt("Player3Money");
-            int p4 = PlayerPrefs.GetInt("Player4Money");
-            player1_price.text = "$" + p1;
-            player2_price.text = "$" + p2;
-            player3_price.text = "$" + p3;
-            player4_price.text = "$" + p4;
+            player1_price.text = "$" + PlayerPrefs.GetInt("PlayerMoney");
+            player2_price.text = "$" + PlayerPrefs.GetInt("Player2Money");
+            player3_price.text = "$" + PlayerPrefs.GetInt("Player3Money");
+            player4_price.text = "$" + PlayerPrefs.GetInt("Player4Money");
             MenuPanel.SetActive(false);
         }
     }
@@ -91,14 +79,10 @@ public class MenuManager : MonoBehaviour
     public void VsComBtn()
     {
         reset();
-        int p1 = PlayerPrefs.GetInt("PlayerMoney");
-        int p2 = PlayerPrefs.GetInt("Player2Money");
-        int p3 = PlayerPrefs.GetInt("Player3Money");
-        int p4 = PlayerPrefs.GetInt("Player4Money");
-        player1_price.text = "$" + p1;
-        player2_price.text = "$" + p2;
-        player3_price.text = "$" + p3;
-        player4_price.text = "$" + p4;
+        player1_price.text = "$" + PlayerPrefs.GetInt("PlayerMoney");
+        player2_price.text = "$" + PlayerPrefs.GetInt("Player2Money");
+        player3_price.text = "$" + PlayerPrefs.GetInt("Player3Money");
+        player4_price.text = "$" + PlayerPrefs.GetInt("Player4Money");
         MenuPanel.SetActive(false);
     }
 

@@ -74,12 +74,9 @@ public class enemyMoveScript09 : MonoBehaviour
             }
         }
 
-        int tempP2 = PlayerPrefs.GetInt("Player2Money");
-        totalPlayer2.text = "$" + tempP2;
-        int tempP3 = PlayerPrefs.GetInt("Player3Money");
-        totalPlayer3.text = "$" + tempP3;
-        int tempP4 = PlayerPrefs.GetInt("Player4Money");
-        totalPlayer4.text = "$" + tempP4;
+        totalPlayer2.text = "$" + PlayerPrefs.GetInt("Player2Money");
+        totalPlayer3.text = "$" + PlayerPrefs.GetInt("Player3Money");
+        totalPlayer4.text = "$" + PlayerPrefs.GetInt("Player4Money");
     }
 
     // Update is called once per frame
