@@ -67,8 +67,7 @@ public class playerMoveScript09 : MonoBehaviour
         if (!PlayerPrefs.HasKey("lose"))
             PlayerPrefs.SetInt("lose", 0);
 
-        int tempValue = PlayerPrefs.GetInt("PlayerMoney");
-        totalPriceTxt.text = "$" + tempValue.ToString();
+        totalPriceTxt.text = "$" + PlayerPrefs.GetInt("PlayerMoney").ToString();
 
         turnSystem = GameObject.Find("Turn-basedSystem").GetComponent<turnSystemScript09>();
         foreach (TurnClass09 t in turnSystem.playersGroup)
@@ -116,8 +115,8 @@ public class playerMoveScript09 : MonoBehaviour
                 Player1ImgOnPanel.GetComponent<Image>().color = Color.white;
             if (isTurn)
             {
-                int priceCheck = PlayerPrefs.GetInt("PlayerMoney");
-                if (priceCheck < 0)
+                int playerMoney = PlayerPrefs.GetInt("PlayerMoney");
+                if (playerMoney < 0)
                 {
                     GlobalValue.total = 0;
                     for(int i=0; i<36;i++)
@@ -126,7 +125,7 @@ public class playerMoveScript09 : MonoBehaviour
                             GlobalValue.total++;
                     }
                     Debug.Log("GlobalValue.total value :" + GlobalValue.total);
-                    if (GlobalValue.total == 0 && priceCheck < 0 && !win_losePanel.activeSelf)
+                    if (GlobalValue.total == 0 && playerMoney < 0 && !win_losePanel.activeSelf)
                     {
                         /*Game over, we are out of money and we have sold all our properties
                           You lose**/
@@ -174,7 +173,7 @@ public class playerMoveScript09 : MonoBehaviour
      ******************************************************/
     IEnumerator wait()
     {
-        int priceCheck = PlayerPrefs.GetInt("PlayerMoney");//To get the latest money status
+        int playerMoney = PlayerPrefs.GetInt("PlayerMoney");//To get the latest money status
         StartCoroutine(PlayerMove());
         if (GlobalValue.diceNo < 4)
             yield return new WaitForSeconds(1.5f);
@@ -188,15 +187,15 @@ public class playerMoveScript09 : MonoBehaviour
 
             if (GlobalValue.PlayerMoveNo == 9)
             {
-                priceCheck = priceCheck - 300;
+                playerMoney = playerMoney - 300;
                 money_sound.Play();
                 floatingTxt.GetComponent<Text>().text = "-300";
                 GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                 go.transform.SetParent(canvas.transform);
                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 StartCoroutine(destroyFloatingTxt());
-                PlayerPrefs.SetInt("PlayerMoney", priceCheck);
-                totalPriceTxt.text = "$" + priceCheck.ToString();
+                PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+                totalPriceTxt.text = "$" + playerMoney.ToString();
                 JailPanel.SetActive(true);
                 StartCoroutine(destroyJailPanel());
             }
@@ -211,18 +210,18 @@ public class playerMoveScript09 : MonoBehaviour
 
         else if (GlobalValue.PlayerMoveNo == 5 || GlobalValue.PlayerMoveNo == 16 || GlobalValue.PlayerMoveNo == 29 || GlobalValue.PlayerMoveNo == 31)//Income Tax Or Commuinty Chest -> -500
         {
-            priceCheck = priceCheck - 500;
+            playerMoney = playerMoney - 500;
             money_sound.Play();
             floatingTxt.GetComponent<Text>().text = "-500";
             GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
             go.transform.SetParent(canvas.transform);
             go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
             StartCoroutine(destroyFloatingTxt());
-            PlayerPrefs.SetInt("PlayerMoney", priceCheck);
-            totalPriceTxt.text = "$" + priceCheck.ToString();
+            PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+            totalPriceTxt.text = "$" + playerMoney.ToString();
             Incometax_CommuPanel.SetActive(true);
             StartCoroutine(destroyTaxPanel());
-            if (priceCheck<0)
+            if (playerMoney<0)
             {
                 /* If player owes money activating the tax
                  reality room here TMRpanel*****************/
@@ -257,16 +256,16 @@ public class playerMoveScript09 : MonoBehaviour
             {
                 Club_HousePanel.SetActive(true);
                 StartCoroutine(destroyClubHousePanel());
-                priceCheck = priceCheck - 200;
+                playerMoney = playerMoney - 200;
                 money_sound.Play();
                 floatingTxt.GetComponent<Text>().text = "-200";
                 GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                 go.transform.SetParent(canvas.transform);
                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 StartCoroutine(destroyFloatingTxt());
-                PlayerPrefs.SetInt("PlayerMoney", priceCheck);
-                totalPriceTxt.text = "$" + priceCheck.ToString();
-                if (priceCheck<0)
+                PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+                totalPriceTxt.text = "$" + playerMoney.ToString();
+                if (playerMoney<0)
                 {
                     /* If player owes money activating the tax
                      reality room here TMRpanel*****************/
@@ -296,7 +295,7 @@ public class playerMoveScript09 : MonoBehaviour
                         MortgageTxt.text = MortgageValue[i].ToString();
                         PriceText.text = "$ " + PriceValue[i].ToString();
 
-                        if(priceCheck<=PriceValue[i])
+                        if(playerMoney<=PriceValue[i])
                         {
                             BuyBtn.interactable = false;
                             buy_btn_disable_reason_txt.SetActive(true);
@@ -309,7 +308,7 @@ public class playerMoveScript09 : MonoBehaviour
                     }
                     else
                     {
-                        priceCheck = PlayerPrefs.GetInt("PlayerMoney");
+                        playerMoney = PlayerPrefs.GetInt("PlayerMoney");
                         if (GlobalValue.Player2City[cityPanelPoints[i]])
                         {
                             if (!GlobalValue.player2Mort_city[cityPanelPoints[i]])
@@ -322,21 +321,21 @@ public class playerMoveScript09 : MonoBehaviour
                                     =player_faces[GlobalValue.imgno2];
                                 rent_panel_value_txt.text ="$" + RentValue[i].ToString();
                                 StartCoroutine(false_rentPanel());
-                                int tempVar = PlayerPrefs.GetInt("Player2Money");
-                                tempVar = tempVar + RentValue[i];
-                                PlayerPrefs.SetInt("Player2Money",tempVar);
-                                player2PriceTxt.text = "$" + tempVar.ToString();
+                                int ownerMoney = PlayerPrefs.GetInt("Player2Money");
+                                ownerMoney = ownerMoney + RentValue[i];
+                                PlayerPrefs.SetInt("Player2Money",ownerMoney);
+                                player2PriceTxt.text = "$" + ownerMoney.ToString();
                                 /******************Player Money*****************/
-                                priceCheck = priceCheck - RentValue[i];
+                                playerMoney = playerMoney - RentValue[i];
                                 money_sound.Play();
                                 floatingTxt.GetComponent<Text>().text = "-" + RentValue[i].ToString();
                                 GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                 go.transform.SetParent(canvas.transform);
                                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 StartCoroutine(destroyFloatingTxt());
-                                PlayerPrefs.SetInt("PlayerMoney", priceCheck);
-                                totalPriceTxt.text = "$" + priceCheck.ToString();
-                                if (priceCheck < 0)
+                                PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+                                totalPriceTxt.text = "$" + playerMoney.ToString();
+                                if (playerMoney < 0)
                                 {
                                     /* If player owes money activating the tax
                                      reality room here TMRpanel*****************/
@@ -367,23 +366,23 @@ public class playerMoveScript09 : MonoBehaviour
                                      = player_faces[GlobalValue.imgno3];
                                 rent_panel_value_txt.text ="$" + RentValue[i].ToString();
                                 StartCoroutine(false_rentPanel());
-                                int tempVar = PlayerPrefs.GetInt("Player3Money");
-                                tempVar = tempVar + RentValue[i];
-                                PlayerPrefs.SetInt("Player3Money", tempVar);
-                                player3PriceTxt.text = "$" + tempVar.ToString();
+                                int ownerMoney = PlayerPrefs.GetInt("Player3Money");
+                                ownerMoney = ownerMoney + RentValue[i];
+                                PlayerPrefs.SetInt("Player3Money", ownerMoney);
+                                player3PriceTxt.text = "$" + ownerMoney.ToString();
 
                                 
                                 /**************Player 1 Money***************/
-                                priceCheck = priceCheck - RentValue[i];
+                                playerMoney = playerMoney - RentValue[i];
                                 money_sound.Play();
                                 floatingTxt.GetComponent<Text>().text = "-" + RentValue[i].ToString();
                                 GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                 go.transform.SetParent(canvas.transform);
                                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 StartCoroutine(destroyFloatingTxt());
-                                PlayerPrefs.SetInt("PlayerMoney", priceCheck);
-                                totalPriceTxt.text = "$" + priceCheck.ToString();
-                                if (priceCheck < 0)
+                                PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+                                totalPriceTxt.text = "$" + playerMoney.ToString();
+                                if (playerMoney < 0)
                                 {
                                     /* If player owes money activating the tax
                                      reality room here TMRpanel*****************/
@@ -415,21 +414,21 @@ public class playerMoveScript09 : MonoBehaviour
                                      = player_faces[GlobalValue.imgno4];
                                 rent_panel_value_txt.text = "$" + RentValue[i].ToString();
                                 StartCoroutine(false_rentPanel());
-                                int tempVar = PlayerPrefs.GetInt("Player4Money");
-                                tempVar = tempVar + RentValue[i];
-                                PlayerPrefs.SetInt("Player4Money", tempVar);
-                                player4PriceTxt.text = "$" + tempVar.ToString();
+                                int ownerMoney = PlayerPrefs.GetInt("Player4Money");
+                                ownerMoney = ownerMoney + RentValue[i];
+                                PlayerPrefs.SetInt("Player4Money", ownerMoney);
+                                player4PriceTxt.text = "$" + ownerMoney.ToString();
 
-                                priceCheck = priceCheck - RentValue[i];
+                                playerMoney = playerMoney - RentValue[i];
                                 money_sound.Play();
                                 floatingTxt.GetComponent<Text>().text = "-" + RentValue[i].ToString();
                                 GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                                 go.transform.SetParent(canvas.transform);
                                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 StartCoroutine(destroyFloatingTxt());
-                                PlayerPrefs.SetInt("PlayerMoney", priceCheck);
-                                totalPriceTxt.text = "$" + priceCheck.ToString();
-                                if (priceCheck < 0)
+                                PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+                                totalPriceTxt.text = "$" + playerMoney.ToString();
+                                if (playerMoney < 0)
                                 {
                                     /* If player owes money activating the tax
                                      reality room here TMRpanel*****************/
@@ -474,16 +473,16 @@ public class playerMoveScript09 : MonoBehaviour
         {
             if (i > 35)
             {
-                int temp = PlayerPrefs.GetInt("PlayerMoney");
-                temp = temp + 1000;
+                int playerMoney = PlayerPrefs.GetInt("PlayerMoney");
+                playerMoney = playerMoney + 1000;
                 money_sound.Play();
                 floatingTxt.GetComponent<Text>().text ="+1000";
                 GameObject go = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                 go.transform.SetParent(canvas.transform);
                 go.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 StartCoroutine(destroyFloatingTxt());
-                PlayerPrefs.SetInt("PlayerMoney", temp);
-                totalPriceTxt.text = "$" + temp.ToString();
+                PlayerPrefs.SetInt("PlayerMoney", playerMoney);
+                totalPriceTxt.text = "$" + playerMoney.ToString();
                 for (int j = 0; j < GlobalValue.PlayerMoveNo -35; j++)
                 {
 
@@ -557,14 +556,14 @@ public class playerMoveScript09 : MonoBehaviour
      ******************************************************/
     public void Buy()
     {
-        int tempVar = PlayerPrefs.GetInt("PlayerMoney");
+        int playerMoney = PlayerPrefs.GetInt("PlayerMoney");
         for (int i = 0; i < 26; i++)
         {
             if (GlobalValue.PlayerMoveNo == cityPanelPoints[i])
             {
-                if (tempVar >= PriceValue[i])
+                if (playerMoney >= PriceValue[i])
                 {
-                    tempVar = tempVar - PriceValue[i];
+                    playerMoney = playerMoney - PriceValue[i];
 
                     money_sound.Play();
                     floatingTxt.GetComponent<Text>().text = "-" + PriceValue[i].ToString();
@@ -574,7 +573,7 @@ public class playerMoveScript09 : MonoBehaviour
                     StartCoroutine(destroyFloatingTxt());
                    
                 }
-                totalPriceTxt.text = "$" + tempVar.ToString();
+                totalPriceTxt.text = "$" + playerMoney.ToString();
 
 
                 if (PlayerPrefs.GetInt("HomeNo") > 0)
@@ -667,7 +666,7 @@ public class playerMoveScript09 : MonoBehaviour
                 GlobalValue.Player1City[cityPanelPoints[i]] = true;
             }
         }
-        PlayerPrefs.SetInt("PlayerMoney", tempVar);
+        PlayerPrefs.SetInt("PlayerMoney", playerMoney);
         cityPanel.SetActive(false);
         TMRPanel.SetActive(true);
     }
