@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test for each job in shared/jobs.md, in its order.
+// One short test for each thing the game does, from the splash screen to the sounds, in that order.
 public class JobTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the game rests on.
 public class RuleTests : GameTest
 {
     // Computer rounds (Player 4's turns) that go by until Player 1 holds his turn again.
