@@ -502,10 +502,7 @@ public class Mort_RedeemScript : MonoBehaviour
                 if (city_no == points[i] && GlobalValue.mortCity[city_no] == true && money > mortgageValue[i])
                 {
                     money_sound.Play();
-                    if (money > mortgageValue[i])
-                    {
-                        money -= mortgageValue[i];
-                    }
+                    money -= mortgageValue[i];
                     floatingTxt.GetComponent<Text>().text = "-" + mortgageValue[i];
                     GameObject canvasText = Instantiate(floatingTxt, floatingTxt.transform.position, Quaternion.identity);
                     canvasText.transform.SetParent(canvas.transform);
